@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class AdIconsSwitch : MonoBehaviour
+{
+    /// <summary>
+    /// Error is treated like True, so icons show when the check failed.
+    /// </summary>
+    void OnEnable()
+    {
+        var val = AdControllerChecker.finder.cached.adIcons;
+        
+        // Re-read on every enable, so a result arriving later applies the next time this object is
+        // enabled.
+        if (val == AdControllerRequest.Result.True || val == AdControllerRequest.Result.Error)
+        {
+            gameObject.SetActive(true);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+public class BounceCurve {
+    Vector3 _startPoint;
+    Vector3 _endPoint;
+    Single _height;
+    Int32 _bounceCount;
+    Single _bounciness;
+
+    public BounceCurve(Vector3 startPoint, Vector3 endPoint, Single height, Int32 bounceCount, Single bounciness) {
+        _startPoint = startPoint;
+        _endPoint = endPoint;
+        _height = height;
+        _bounceCount = bounceCount;
+        _bounciness = bounciness;
+    }
+
+    public Vector3 startPoint {
+        get{ return _startPoint; }
+        set{ _startPoint = value; }
+    }
+
+    public Vector3 endPoint {
+        get{ return _endPoint; }
+        set{ _endPoint = value; }
+    }
+
+    public Single height {
+        get{ return _height; }
+        set{ _height = value; }
+    }
+
+    public Int32 bounceCount {
+        get{ return _bounceCount; }
+        set{ _bounceCount = value; }
+    }
+
+    public Single bounciness {
+        get{ return _bounciness; }
+        set{ _bounciness = value; }
+    }
+
+    public static Vector3 CurveFunction(Vector3 startPoint, Vector3 endPoint, Single height, Int32 bounceCount, Single bounciness, Single t) {
+        Single sum = (Mathf.Pow(bounciness, bounceCount) - 1) / (bounciness - 1);
+        Single s, e, l, r;
+        e = 0;
+        r = 0;
+        l = 0;
+        s = 0;
+        for (var i = 0; i < bounceCount; ++i) {
+            var cube = Mathf.Pow(bounciness, i);
+            s = l;
+            l += 1.0f / bounceCount;
+            r = e;
+            e += cube / sum;
+            if (t <= l) {
+                var ss = Vector3.Lerp(startPoint, endPoint, r);
+                var ee = Vector3.Lerp(startPoint, endPoint, e);
+                if (i <= 0) {
+                    ee.y = endPoint.y;
+                }
+                else {
+                    ss.y = endPoint.y;
+                    ee.y = endPoint.y;
+                }
+                var time = (t - s) / (1.0f / bounceCount);
+                return ParabolicCurve.CurveFunction(ss, ee, height * cube, time);
+            }
+        }
+        return Vector3.zero;
+    }
+
+    public Vector3 Evaluate(Single t) {
+        return CurveFunction(_startPoint, _endPoint, _height, _bounceCount, _bounciness, t);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DebugGUI {
+    public class Control {
+        public virtual void Draw() {
+        }
+    }
+}

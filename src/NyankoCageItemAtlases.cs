@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Each call loads the atlas from Resources by a fixed path, so moving the asset breaks these
+/// paths.
+/// </summary>
+public static class NyankoCageItemAtlases {
+    public static UIAtlas GetBallAtlas() {
+        return (UIAtlas)Resources.Load("Cage Item Atlases/Ball/Ball", typeof(UIAtlas));
+    }
+
+    public static UIAtlas GetTowerAtlas() {
+        return (UIAtlas)Resources.Load("Cage Item Atlases/Tower/Tower", typeof(UIAtlas));
+    }
+
+    public static UIAtlas GetLitterboxAtlas() {
+        return (UIAtlas)Resources.Load("Cage Item Atlases/Litterbox/Litterbox", typeof(UIAtlas));
+    }
+}
