@@ -160,10 +160,10 @@ public class CageBackgroundsView : MonoBehaviour
             Localization.Get("CAGE_ITEM_PURCHASE_CONFIRMATION_FORMAT"),
             label
         );
-        // Money is checked only before the dialog opens, and this code spends none of it.
         confirmDialog.dialog.closed += delegate {
             if (confirmDialog.isOK)
             {
+                CountableItemsDataExtensions.Money(DataFinder.Cached<ICountableItemsData>()).Consume(metadata.price);
                 cageItem.MakeItemAsOwned(item.id);
                 this.ChangeBackground(item.id);
             }

@@ -17,8 +17,7 @@ public static class GA
     Debug.Log(string.Format("GA.TrackEvent: {0}, {1}, {2}, {3}", category, action, label, value));
     // Sets the app version before every send so each hit carries the bundle version.
     GoogleAnalytics.SharedInstance.appversion = BundleVersion.bundleVersion;
-    // Label and action are passed in swapped order relative to this method's parameters.
-    GoogleAnalytics.SharedInstance.Analytics.TrackEvent(category, label, action, value);
+    GoogleAnalytics.SharedInstance.Analytics.TrackEvent(category, action, label, value);
   }
 
   /// <summary>
@@ -27,8 +26,7 @@ public static class GA
   /// <param name="contentDescription">ビュー名。</param>
   public static void TrackAppview(string contentDescription)
   {
-    // The log prefix reads TrackEvent although this sends an app view.
-    Debug.Log(string.Format("GA.TrackEvent: {0}", contentDescription));
+    Debug.Log(string.Format("GA.TrackAppview: {0}", contentDescription));
     GoogleAnalytics.SharedInstance.appversion = BundleVersion.bundleVersion;
     GoogleAnalytics.SharedInstance.Analytics.TrackAppview(contentDescription);
   }

@@ -1,8 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty MonoBehaviour; it carries no fields or logic.
+/// Puts the settings' "Home" debug control into the DebugGUI.Window on the same object.
 /// </summary>
 public class HomeDebugGUI : MonoBehaviour
 {
+    void Start()
+    {
+        GetComponent<DebugGUI.Window>().controls.Add(AppSettingsManager.cachedSettings.GetDebugGUIControl("Home"));
+    }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
-    public const int maxLevel = 50;
+    public int maxLevel { get { return LevelHelper.settings.maxLevel; } }
 
     #region Wrappers
 

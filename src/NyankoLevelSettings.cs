@@ -1,5 +1,6 @@
 /// <summary>
-/// The cap is level 40, although the table holds 41 entries.
+/// The cap is level 40, which LevelManager reads; the table's 41 entries give every level up to the cap
+/// the exp needed for the next one.
 /// </summary>
 public class NyankoLevelSettings : LevelSettings {
     public override int maxLevel {

@@ -1,0 +1,9 @@
+/// <summary>
+/// State of the yarn ball.
+/// </summary>
+public enum BallState
+{
+    Stationary,
+    Squashed,
+    Bouncing,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A character's behaviour, switching the character's states.
+/// </summary>
+public interface ICharacterAI
+{
+    StateManager stateManager { get; }
+}

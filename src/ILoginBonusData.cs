@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Login bonus date and day counters.
+/// </summary>
+public interface ILoginBonusData
+{
+    DateTime? lastUpdatedAt { get; set; }
+    int totalLoginDays { get; set; }
+    int continuousLoginDays { get; set; }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The screen a tutorial phase starts on.
+/// </summary>
+public enum StartupView
+{
+    Home,
+    Field,
+}

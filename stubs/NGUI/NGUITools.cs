@@ -1,0 +1,10 @@
+// Stand-in for NGUI's NGUITools: SetActive.
+using UnityEngine;
+
+public static class NGUITools
+{
+    public static void SetActive(GameObject go, bool state)
+    {
+        go.SetActive(state);
+    }
+}

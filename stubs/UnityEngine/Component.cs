@@ -1,0 +1,83 @@
+// Stand-in for UnityEngine's Component, Behaviour, MonoBehaviour and Coroutine (Unity 4 API shape): a component
+// forwards to its GameObject; a behaviour has `enabled`; a MonoBehaviour gets the lifecycle messages from EngineLoop
+// and has Invoke and StartCoroutine.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject _gameObject;
+
+        public GameObject gameObject { get { return _gameObject; } }
+        public Transform transform { get { return _gameObject.transform; } }
+        public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
+        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
+
+        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
+        public T[] GetComponents<T>() where T : Component { return _gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() where T : Component { return _gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() where T : Component { return _gameObject.GetComponentInParent<T>(); }
+
+        public AudioSource audio { get { return _gameObject.audio; } }
+        public Collider collider { get { return _gameObject.collider; } }
+        public Camera camera { get { return _gameObject.camera; } }
+
+        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool _enabled = true;
+        internal bool _awoken, _started, _onEnabled;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled == value) return;
+                _enabled = value;
+                EngineLoop.Sync(this);
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public void Invoke(string methodName, float time)
+        {
+            EngineLoop.AddInvoke(this, methodName, time);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            EngineLoop._invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return EngineLoop._invokes.Exists(i => i.owner == (object)this && i.method == methodName);
+        }
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return EngineLoop.StartCoroutine(this, routine);
+        }
+    }
+
+    public sealed class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator routine;
+        internal object wait;
+        internal int lastFrame;
+        internal bool done;
+    }
+}

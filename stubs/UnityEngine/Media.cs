@@ -1,0 +1,86 @@
+// Stand-in for UnityEngine's art and sound types (Unity 4 API shape): Shader, Material, Texture, Texture2D, TextAsset,
+// AudioClip, AudioSource and AudioListener. Nothing is drawn or heard; each keeps the state the game gives it.
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
+    public class Texture : Object
+    {
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class Material : Object
+    {
+        public Shader shader;
+        public Texture mainTexture;
+        public Color color = Color.white;
+
+        /// <summary>For the resource loader's plain {"type": "Material"} assets.</summary>
+        public Material()
+        {
+        }
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader == null ? "" : shader.name;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text)
+        {
+            this.text = text;
+        }
+
+        public string text { get; private set; }
+    }
+
+    public class AudioClip : Object
+    {
+        /// <summary>Seconds (set by the resource loader from the sound prefab).</summary>
+        public float length;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+
+        bool _playing;
+        float _startTime;
+
+        /// <summary>True from Play until Stop, or until the clip's length has passed when not looping.</summary>
+        public bool isPlaying
+        {
+            get { return _playing && clip != null && (loop || Time.time - _startTime < clip.length); }
+        }
+
+        public void Play()
+        {
+            _playing = true;
+            _startTime = Time.time;
+        }
+
+        public void Stop()
+        {
+            _playing = false;
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
+    }
+}
