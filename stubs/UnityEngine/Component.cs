@@ -61,11 +61,6 @@ namespace UnityEngine
             EngineLoop._invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop._invokes.Exists(i => i.owner == (object)this && i.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineLoop.StartCoroutine(this, routine);

@@ -147,12 +147,13 @@ namespace UnityEngine
             {
                 g._destroyed = true;
                 foreach (var c in g._components) c._destroyed = true;
-                _objects.Remove(g);
             }
+            _objects.RemoveAll(g => g._destroyed);
         }
 
         static void DestroyComponent(Component c)
         {
+            if (c.gameObject._dying || !c.gameObject._components.Remove(c)) return;
             var b = c as Behaviour;
             if (b != null)
             {
@@ -160,7 +161,6 @@ namespace UnityEngine
                 SendOnDestroy(b);
             }
             c._destroyed = true;
-            c.gameObject._components.Remove(c);
         }
 
         static void Disable(Behaviour b)
@@ -172,9 +172,7 @@ namespace UnityEngine
 
         static void SendOnDestroy(Behaviour b)
         {
-            if (!b._awoken) return;
-            b._awoken = false;
-            Message(b, "OnDestroy");
+            if (b._awoken) Message(b, "OnDestroy");
         }
         #endregion
 

@@ -31,11 +31,6 @@ namespace UnityEngine
             if (obj) EngineLoop.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj) EngineLoop.DestroyNow(obj);
-        }
-
         internal Object ShallowCopy()
         {
             return (Object)MemberwiseClone();

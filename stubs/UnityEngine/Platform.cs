@@ -85,7 +85,6 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
 
         public static SystemLanguage systemLanguage
         {

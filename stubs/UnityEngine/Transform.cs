@@ -90,13 +90,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
 
-        public int childCount { get { return _children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return _children[index];
-        }
-
         /// <summary>The descendant at a child-name path such as "Level/Label" (inactive ones too), or null.</summary>
         public Transform Find(string path)
         {
