@@ -23,6 +23,11 @@ public abstract class LightGameNotificationScheduler : MonoBehaviour
 {
     public static readonly List<Notification> scheduled = new List<Notification>();
 
+    static LightGameNotificationScheduler()
+    {
+        EngineLoop.resetting += scheduled.Clear;
+    }
+
     protected abstract void ScheduleCustomNotifications();
 
     protected void ScheduleNotification(Notification notification)

@@ -14,6 +14,11 @@ public static class ReviewRequestWindow
 
     static Action<UserResponse> _callback;
 
+    static ReviewRequestWindow()
+    {
+        EngineLoop.resetting += () => _callback = null;
+    }
+
     public static bool isOpen
     {
         get { return _callback != null; }

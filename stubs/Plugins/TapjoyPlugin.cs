@@ -16,6 +16,11 @@ public static class TapjoyPlugin
     static int _points;
     static bool _offersOpen;
 
+    static TapjoyPlugin()
+    {
+        EngineLoop.resetting += () => { _points = 0; _offersOpen = false; getTapPointsSucceeded = null; viewOpened = null; viewClosed = null; };
+    }
+
     public static void GetTapPoints()
     {
         Debug.Log(string.Format("Tapjoy: the balance is {0} points.", _points));

@@ -72,7 +72,11 @@ namespace UnityEngine
             Resources.ClearCache();
             errors.Clear();
             logs.Clear();
+            if (resetting != null) resetting();
         }
+
+        /// <summary>Stand-ins whose state lives outside the scene (device, servers) forget it here.</summary>
+        internal static event Action resetting;
 
         /// <summary>One frame of 1/60 s.</summary>
         public static void Step()
