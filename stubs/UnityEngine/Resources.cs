@@ -103,7 +103,7 @@ namespace UnityEngine
             }
             catch (Exception ex)
             {
-                throw new InvalidDataException(string.Format("Resources/{0}: {1}", path, ex.Message), ex);
+                throw new InvalidDataException(string.Format("Resources/{0}: {1}", path, ex.GetBaseException().Message), ex);
             }
             _cache[path] = assets;
             return assets;
@@ -126,7 +126,7 @@ namespace UnityEngine
         static GameObject BuildObject(JsonElement e, string name, Transform parent, List<KeyValuePair<Component, JsonElement>> fields)
         {
             var go = GameObject.CreateAsset(name);
-            if (parent != null) go.transform.parent = parent;
+            if (parent != null) go.transform.SetParentRaw(parent);
             JsonElement v;
             if (e.TryGetProperty("tag", out v)) go.tag = v.GetString();
             if (e.TryGetProperty("layer", out v))
