@@ -16,11 +16,16 @@ namespace Example
         {
             EngineLoop.Reset();
             // A new launch starts with fresh static state, as Unity's domain reload gives.
-            var cache = typeof(DataFinder).GetField("_cached", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            ((System.Collections.IDictionary)cache.GetValue(null)).Clear();
+            ((System.Collections.IDictionary)Static(typeof(DataFinder), "_cached").GetValue(null)).Clear();
+            Static(typeof(CharacterCollectionView), "currentPage").SetValue(null, 0);
             Application.persistentDataPath = saveDirectory;
             BuildScene();
             EngineLoop.Step();
+        }
+
+        static System.Reflection.FieldInfo Static(Type type, string name)
+        {
+            return type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         }
 
         static readonly List<GameObject> _roots = new List<GameObject>();
@@ -90,6 +95,7 @@ namespace Example
             {
                 var source = Root(type.ToString(), "Untagged", bgm.transform).AddComponent<AudioSource>();
                 source.loop = true;
+                source.clip = new AudioClip { name = type + " BGM", length = 60 };
             }
             bgm.AddComponent<BGMManager>();
 
@@ -151,10 +157,21 @@ namespace Example
             return go;
         }
 
-        /// <summary>The active scene object with this name or tag, the newest first (dialogs lie on top).</summary>
-        public static GameObject FindActive(string nameOrTag)
+        /// <summary>
+        /// The active scene object with this name or tag, the newest first (dialogs lie on top); with a point,
+        /// the one whose collider holds it (cells of a grid share a name).
+        /// </summary>
+        public static GameObject FindActive(string nameOrTag, Vector3? point = null)
         {
-            return EngineLoop.sceneObjects.Where(go => go.activeInHierarchy && (go.name == nameOrTag || go.tag == nameOrTag)).LastOrDefault();
+            var found = EngineLoop.sceneObjects.Where(go => go.activeInHierarchy && (go.name == nameOrTag || go.tag == nameOrTag)).ToList();
+            return found.LastOrDefault(go => point.HasValue && Holds(go.GetComponent<Collider>(), point.Value)) ?? found.LastOrDefault();
+        }
+
+        static bool Holds(Collider collider, Vector3 point)
+        {
+            if (collider == null) return false;
+            var b = collider.bounds;
+            return b.min.x <= point.x && point.x <= b.max.x && b.min.y <= point.y && point.y <= b.max.y;
         }
 
         static float Number(string text)
@@ -241,7 +258,7 @@ namespace Example
         /// <summary>Touches an object as NGUI's camera would: press, release and click by message.</summary>
         public static void Tap(string nameOrTag, Vector3? point, Action<string> print)
         {
-            var target = FindActive(nameOrTag);
+            var target = FindActive(nameOrTag, point);
             if (target == null)
             {
                 print("nothing active named or tagged " + nameOrTag);

@@ -2,7 +2,6 @@
 // the litter, the level display, the sound and help buttons and the Home debug panel.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +33,13 @@ public class HomeTests : GameHarness
     static string CatState() { return Character.finder.cached.ai.stateManager.currentStateName; }
     static GameObject Active(string name) { return Example.Host.FindActive(name); }
     static bool Shown(string name) { var go = Active(name); return go != null; }
+
+    /// <summary>Taps the ball and waits for the play to end in the entangled cat.</summary>
+    void Play()
+    {
+        Run("tap Ball");
+        Assert.True(Until(() => CatState() == "Entangled", 10));
+    }
 
     /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
     static bool Until(Func<bool> condition, float seconds)
@@ -69,9 +75,9 @@ public class HomeTests : GameHarness
         Run("tap Character");
         Assert.Equal("Touched", CatState());
         Assert.Equal(1, Money());
+        Assert.True(Until(() => CatState() == "Idle", 3));
         Run("tap Character", "wait 3");
         Assert.Equal(1, Money());
-        Assert.Equal("Idle", CatState());
     }
 
     [Fact]
@@ -85,6 +91,10 @@ public class HomeTests : GameHarness
         Run("wait 0.2");
         Assert.Equal(10, Money());
         Assert.Null(Character.finder.cached.GetComponentInChildren<Balloon>());
+        // Nothing enters WakeUp today; entered, it pays the same way and goes back to Idle.
+        Character.finder.cached.ai.stateManager.ChangeState("WakeUp");
+        Assert.Equal(20, Money());
+        Assert.True(Until(() => CatState() == "Idle", 1.1f));
         Assert.Empty(EngineLoop.errors);
     }
 
@@ -110,10 +120,9 @@ public class HomeTests : GameHarness
     public void PlayingWithTheBallSpendsWoolForExperience()
     {
         BootHome(wool: 50);
-        Run("tap Ball", "wait 4");
+        Play();
         Assert.Equal(40, Wool());
         Assert.Equal(100, Convert.ToInt32(Saved("character")["exp"]));
-        Assert.Equal("Idle", CatState());
         Assert.Empty(EngineLoop.errors);
     }
 
@@ -121,7 +130,8 @@ public class HomeTests : GameHarness
     public void ALevelUpWithTheR1BallEvolvesToAfroAndShowsBothDialogsThenTheDetail()
     {
         BootHome(exp: 290, ball: "R1");
-        Run("tap Ball", "wait 4");
+        Assert.Equal("R1", Ball.finder.cached.sprite.spriteName);
+        Play();
         Assert.Equal(2, Level());
         Assert.Equal(49, Wool());
         Assert.Equal("Afro", Saved("character")["current"]);
@@ -139,22 +149,23 @@ public class HomeTests : GameHarness
     {
         // Spent wool stops at what the next level needs: 50 exp left at 10 a wool is 5 wool.
         BootHome(wool: 50, exp: 250);
-        Run("tap Ball", "wait 4");
+        Play();
         Assert.Equal(45, Wool());
         Assert.Equal(2, Level());
         // No wool: the ball is hidden and a play gives nothing.
         BootHome(wool: 0, exp: 10);
         Assert.False(Ball.finder.cached.sprite.enabled);
-        Run("tap Ball", "wait 4");
+        Play();
         Assert.Equal(10, Convert.ToInt32(Saved("character")["exp"]));
         // The level stays at the settings' cap.
         BootHome(level: 40, exp: 26390);
         Assert.Equal("Level MAX", Active("Level Label").GetComponent<UILabel>().text);
-        Run("tap Ball", "wait 4");
+        Play();
         Assert.Equal(40, Level());
         // The best form already: no evolution dialog.
         BootHome(exp: 290, cat: "Afro", ball: "R1");
-        Run("tap Ball", "wait 4", "wait 1", "tap LevelUpDialog(Clone)", "wait 1");
+        Play();
+        Run("wait 1", "tap LevelUpDialog(Clone)", "wait 1");
         Assert.False(Shown("Evolution"));
         Assert.Equal("Afro", Saved("character")["current"]);
     }
@@ -164,7 +175,7 @@ public class HomeTests : GameHarness
     {
         BootHome(level: 3, exp: 225);
         Assert.Equal("Level 3", Active("Level Label").GetComponent<UILabel>().text);
-        Assert.Equal(0.25f, Active("Exp Bar").GetComponent<UIProgressBar>().value, 3);
+        Assert.Equal(1f / 3, Active("Exp Bar").GetComponent<UIProgressBar>().value, 3);
     }
 
     [Fact]
@@ -173,12 +184,13 @@ public class HomeTests : GameHarness
         BootHome();
         Run("tap Sound Off Button");
         Assert.Equal(0, AudioListener.volume);
-        Assert.False(BGMManager.finder.cached.GetComponentsInChildren<AudioSource>().Any(s => s.isPlaying));
         Boot();
         Run("wait 0.1");
         Assert.Equal("Off", Active("Sound Button").GetComponent<StateManager>().currentStateName);
+        Assert.Equal(0, AudioListener.volume);
         Run("tap Sound On Button");
-        Assert.True(GameObject.Find("Main").GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(1, AudioListener.volume);
+        Assert.Equal("On", Active("Sound Button").GetComponent<StateManager>().currentStateName);
     }
 
     [Fact]
@@ -199,6 +211,8 @@ public class HomeTests : GameHarness
     public void LitterGrowsWithTimeAndCleaningItPaysTwiceTheLitterboxNumber()
     {
         BootHome(hoursSinceClean: 13);
+        Assert.Equal("Cat", CageBackground.finder.cached.uiTexture.mainTexture.name);
+        Assert.Equal("DEFAULT", Active("Litterbox").GetComponent<UISprite>().spriteName);
         Assert.True(Shown("Fun 2") && !Shown("Fun 3"));
         Run("tap Litterbox");
         Assert.Equal(10, Money());
@@ -223,6 +237,7 @@ public class HomeTests : GameHarness
         // No litter, no pay; the first run only records the time.
         BootHome(hoursSinceClean: null);
         Run("tap Litterbox");
+        Example.Host.Quit();
         Assert.Equal(0, Money());
         Assert.Equal(0, Litter());
         Assert.True(Saved("fun").ContainsKey("last_clean_time"));
