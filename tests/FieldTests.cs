@@ -111,6 +111,7 @@ public class FieldTests : GameHarness
         Assert.Equal("Naked", Item("1").stateManager.currentStateName);
         Assert.True(Item("1").GetComponent<SheepRandomWalker>().enabled);
         Assert.Equal(string.Format("{0:N0}m", 8), Active("WoolCount").GetComponentInChildren<UILabel>().text);
+        Assert.Empty(EngineLoop.errors);
     }
 
     [Fact]
@@ -208,6 +209,7 @@ public class FieldTests : GameHarness
         Assert.Equal("Unlocked", Active("FieldBackButton").GetComponent<StateManager>().currentStateName);
         Assert.Equal(1, field.GetComponent<FieldItemGenerator>().timeScale);
         Assert.Equal("1", Active("BoostItemButton").GetComponentInChildren<UILabel>().text);
+        Assert.Empty(EngineLoop.errors);
     }
 
     [Fact]

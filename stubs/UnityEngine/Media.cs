@@ -71,6 +71,8 @@ namespace UnityEngine
         {
             _playing = true;
             _startTime = Time.time;
+            // Nothing is heard headless, so the log tells what plays.
+            Debug.Log("Sound: " + name);
         }
 
         public void Stop()
