@@ -125,7 +125,10 @@ namespace Example
                 Phase<TutorialPlaceCageItemPhase>(), Phase<TutorialEvolutionPhase>(), Phase<TutorialCheckLoginBonusPhase>(),
                 Phase<TutorialCompletePhase>(),
             };
-            tutorial.AddComponent<TutorialManager>().stateManager = States(tutorial, null, phases);
+            var tutorialStates = States(tutorial, null, phases);
+            tutorial.AddComponent<TutorialManager>().stateManager = tutorialStates;
+            // The player sees each phase's message; the log names the phase.
+            tutorialStates.stateChanged += (sender, e) => Debug.Log("Tutorial phase: " + e.to);
 
             var popups = Root("BootPopupManager");
             var ads = Root("Interstitial Ads", "Untagged", popups.transform);

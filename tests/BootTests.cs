@@ -24,10 +24,10 @@ public class BootTests : GameHarness
 
     IDictionary<string, object> Saved(string key) { return (IDictionary<string, object>)Saved()[key]; }
     int Saved(string key, string entry) { return Convert.ToInt32(Saved(key)[entry]); }
-    /// <summary>Waits (in real time too: the request goes over the network) until the ad control has answered.</summary>
+    /// <summary>Waits (in real time too: the request goes over the network and fails by the client's 15 s timeout at the latest) until the ad control has answered.</summary>
     void WaitForAdControl()
     {
-        for (int i = 0; i < 500 && AdControllerChecker.finder.cached.snsReward == AdControllerRequest.Result.None; i++)
+        for (int i = 0; i < 1000 && AdControllerChecker.finder.cached.snsReward == AdControllerRequest.Result.None; i++)
         {
             System.Threading.Thread.Sleep(20);
             Run("wait 0.05");
