@@ -1,8 +1,7 @@
-// Stand-in for MiniJSON's Json.Serialize/Deserialize, handed on to System.Text.Json: objects become
-// Dictionary<string, object>, arrays List<object>, whole numbers long, other numbers double. Serialize writes
-// dictionaries (keys as strings), lists, strings, bools, numbers and null; anything else (enums, dates) as its
-// ToString() string. Unreadable JSON gives null.
-using System;
+// Stand-in for MiniJSON's Json.Serialize/Deserialize, handed on to System.Text.Json, for what the save file
+// holds: objects become Dictionary<string, object>, arrays List<object>, whole numbers long, other numbers
+// double. Serialize writes dictionaries (keys as strings), lists, strings, bools, numbers and null.
+// Unreadable JSON gives null.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +14,6 @@ namespace MiniJSON
     {
         public static object Deserialize(string json)
         {
-            if (json == null) return null;
             try
             {
                 using (var doc = JsonDocument.Parse(json)) return Read(doc.RootElement);
@@ -69,11 +67,9 @@ namespace MiniJSON
                     foreach (var item in list) Write(w, item);
                     w.WriteEndArray();
                     break;
-                case float f: w.WriteNumberValue(f); break;
-                case double d: w.WriteNumberValue(d); break;
-                case decimal m: w.WriteNumberValue(m); break;
-                case sbyte or byte or short or ushort or int or uint or long: w.WriteNumberValue(Convert.ToInt64(value)); break;
-                default: w.WriteStringValue(value.ToString()); break;
+                case int i: w.WriteNumberValue(i); break;
+                case long l: w.WriteNumberValue(l); break;
+                default: w.WriteNumberValue(System.Convert.ToDouble(value)); break;
             }
         }
     }

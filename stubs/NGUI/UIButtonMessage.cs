@@ -9,7 +9,6 @@ public class UIButtonMessage : MonoBehaviour
 
     void OnClick()
     {
-        if (string.IsNullOrEmpty(functionName)) return;
         (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

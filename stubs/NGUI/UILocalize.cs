@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UILocalize: sets its UILabel's text to Localization.Get(key) on Start, on
-// OnEnable once started, and when the key is set after Start.
+// Stand-in for NGUI's UILocalize: sets its UILabel's text to Localization.Get(key) on Start and when the key
+// is set after Start.
 using UnityEngine;
 
 public class UILocalize : MonoBehaviour
@@ -13,13 +13,10 @@ public class UILocalize : MonoBehaviour
         set { _key = value; if (_started) Localize(); }
     }
 
-    void OnEnable() { if (_started) Localize(); }
-
     void Start() { _started = true; Localize(); }
 
     void Localize()
     {
-        var label = GetComponent<UILabel>();
-        if (label != null && !string.IsNullOrEmpty(_key)) label.text = Localization.Get(_key);
+        if (!string.IsNullOrEmpty(_key)) GetComponent<UILabel>().text = Localization.Get(_key);
     }
 }

@@ -9,7 +9,6 @@ public class UIRoot : MonoBehaviour
 
     void OnEnable() { list.Add(this); }
     void OnDisable() { list.Remove(this); }
-    void OnDestroy() { list.Remove(this); }
 }
 
 public class UICamera : MonoBehaviour
@@ -18,5 +17,4 @@ public class UICamera : MonoBehaviour
 
     void OnEnable() { list.Add(this); }
     void OnDisable() { list.Remove(this); }
-    void OnDestroy() { list.Remove(this); }
 }

@@ -1,20 +1,15 @@
-// Stand-in for NGUI's tweens (UITweener, TweenColor, TweenPosition): after `delay` seconds the factor runs
-// from 0 to 1 over `duration` with Time.deltaTime, sampling the value each Update; the tween then disables itself.
+// Stand-in for NGUI's tweens (UITweener, TweenColor, TweenPosition): the factor runs from 0 to 1 over `duration`
+// with Time.deltaTime, sampling the value each Update; the tween then disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
-    public float delay;
 
     float _factor;
-    float _delayLeft;
-    bool _started;
 
     protected void Update()
     {
-        if (!_started) { _started = true; _delayLeft = delay; }
-        if (_delayLeft > 0f) { _delayLeft -= Time.deltaTime; return; }
         _factor = duration > 0f ? System.Math.Min(1f, _factor + Time.deltaTime / duration) : 1f;
         OnUpdate(_factor);
         if (_factor >= 1f) enabled = false;
@@ -22,7 +17,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void ResetToBeginning()
     {
-        _started = false;
         _factor = 0f;
         OnUpdate(0f);
     }
@@ -44,9 +38,7 @@ public class TweenColor : UITweener
 
     protected override void OnUpdate(float f)
     {
-        var widget = GetComponent<UIWidget>();
-        if (widget != null)
-            widget.color = new Color(Lerp(from.r, to.r, f), Lerp(from.g, to.g, f), Lerp(from.b, to.b, f), Lerp(from.a, to.a, f));
+        GetComponent<UIWidget>().color = new Color(Lerp(from.r, to.r, f), Lerp(from.g, to.g, f), Lerp(from.b, to.b, f), Lerp(from.a, to.a, f));
     }
 }
 

@@ -21,7 +21,7 @@ public class UIWidget : MonoBehaviour
     }
 
     /// <summary>Blank art has no pixel size, so the widget keeps its size.</summary>
-    public virtual void MakePixelPerfect() { }
+    public void MakePixelPerfect() { }
 
     /// <summary>Nothing is drawn, so no panel is needed.</summary>
     public void CreatePanel() { }

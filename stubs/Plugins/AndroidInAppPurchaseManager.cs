@@ -14,22 +14,19 @@ using UnityEngine;
 
 public class CEvent
 {
-    public readonly string name;
     public readonly object data;
 
-    public CEvent(string name, object data) { this.name = name; this.data = data; }
+    public CEvent(object data) { this.data = data; }
 }
 
 public class BillingResult
 {
     public readonly bool isSuccess;
-    public readonly string message;
     public readonly GooglePurchaseTemplate purchase;
 
-    public BillingResult(bool isSuccess, string message, GooglePurchaseTemplate purchase)
+    public BillingResult(bool isSuccess, GooglePurchaseTemplate purchase)
     {
         this.isSuccess = isSuccess;
-        this.message = message;
         this.purchase = purchase;
     }
 }
@@ -86,7 +83,7 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
     public void loadStore()
     {
         Debug.Log("Billing: setup finished.");
-        Dispatch("on_billing_setup_finished", new BillingResult(true, "Setup successful.", null));
+        Dispatch("on_billing_setup_finished", new BillingResult(true, null));
     }
 
     public void retrieveProducDetails()
@@ -98,13 +95,13 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
         if (File.Exists(purchasesFile))
             foreach (var sku in File.ReadAllLines(purchasesFile)) inventory.purchases.Add(new GooglePurchaseTemplate { SKU = sku });
         Debug.Log(string.Format("Billing: details of {0} products retrieved.", inventory.products.Count));
-        Dispatch("on_retrieve_produc_finished", new BillingResult(true, "Products retrieved.", null));
+        Dispatch("on_retrieve_produc_finished", new BillingResult(true, null));
     }
 
     public void purchase(string id)
     {
         Debug.Log(string.Format("Billing: purchase of {0} asked; not paid.", id));
-        Dispatch("on_product_purchased", new BillingResult(false, "Not paid.", null));
+        Dispatch("on_product_purchased", new BillingResult(false, null));
     }
 
     /// <summary>Test only: the user pays for the product.</summary>
@@ -114,7 +111,7 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
         inventory.purchases.Add(bought);
         SavePurchases();
         Debug.Log(string.Format("Billing: {0} paid.", id));
-        Dispatch("on_product_purchased", new BillingResult(true, "Paid.", bought));
+        Dispatch("on_product_purchased", new BillingResult(true, bought));
     }
 
     public void consume(string id)
@@ -123,7 +120,7 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
         if (owned != null) inventory.purchases.Remove(owned);
         SavePurchases();
         Debug.Log(string.Format("Billing: consume {0}: {1}.", id, owned != null ? "consumed" : "not owned"));
-        Dispatch("on_product_consumed", new BillingResult(owned != null, owned != null ? "Consumed." : "Not owned.", owned));
+        Dispatch("on_product_consumed", new BillingResult(owned != null, owned));
     }
 
     static string purchasesFile { get { return Path.Combine(Application.persistentDataPath, "billing-purchases.txt"); } }
@@ -137,7 +134,7 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
             if (listener.Key != name) continue;
             var plain = listener.Value as Action;
             if (plain != null) plain();
-            else ((Action<CEvent>)listener.Value)(new CEvent(name, data));
+            else ((Action<CEvent>)listener.Value)(new CEvent(data));
         }
     }
 }

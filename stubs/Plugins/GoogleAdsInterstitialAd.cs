@@ -27,7 +27,6 @@ namespace LightGameFramework.GoogleAds
         /// <summary>Host/test: the user closes the ad.</summary>
         public void Close()
         {
-            if (shown != this) return;
             shown = null;
             Debug.Log("GoogleAdsInterstitialAd: closed " + name + ".");
             if (OnInterstitialFinished != null) OnInterstitialFinished(this, EventArgs.Empty);

@@ -7,15 +7,11 @@ public class Notification
 {
     public readonly int delaySeconds;
     public readonly string message;
-    public readonly bool vibrate;
-    public readonly bool playSound;
 
     public Notification(int delaySeconds, string message, bool vibrate, bool playSound)
     {
         this.delaySeconds = delaySeconds;
         this.message = message;
-        this.vibrate = vibrate;
-        this.playSound = playSound;
     }
 }
 

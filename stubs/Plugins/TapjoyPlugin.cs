@@ -1,7 +1,7 @@
 // Stand-in for the Tapjoy plugin (TapjoyPlugin, TapjoyViewType): a point balance that starts at 0 and grows
 // only by Credit (a test's call); GetTapPoints answers the balance through getTapPointsSucceeded, SpendTapPoints
 // takes points off, and the offerwall (ShowOffers) raises viewOpened and stays open until CloseOffers (host or
-// test) raises viewClosed. Handlers of destroyed objects are not called.
+// test) raises viewClosed.
 using System;
 using UnityEngine;
 
@@ -24,7 +24,7 @@ public static class TapjoyPlugin
     public static void GetTapPoints()
     {
         Debug.Log(string.Format("Tapjoy: the balance is {0} points.", _points));
-        Raise(getTapPointsSucceeded, _points);
+        if (getTapPointsSucceeded != null) getTapPointsSucceeded(_points);
     }
 
     public static void SpendTapPoints(int points)
@@ -39,7 +39,7 @@ public static class TapjoyPlugin
         if (_offersOpen) return;
         _offersOpen = true;
         Debug.Log("Tapjoy: offerwall opened.");
-        Raise(viewOpened, TapjoyViewType.FULL_SCREEN_AD);
+        if (viewOpened != null) viewOpened(TapjoyViewType.FULL_SCREEN_AD);
     }
 
     /// <summary>Host/test: the user closes the offerwall.</summary>
@@ -48,23 +48,12 @@ public static class TapjoyPlugin
         if (!_offersOpen) return;
         _offersOpen = false;
         Debug.Log("Tapjoy: offerwall closed.");
-        Raise(viewClosed, TapjoyViewType.FULL_SCREEN_AD);
+        if (viewClosed != null) viewClosed(TapjoyViewType.FULL_SCREEN_AD);
     }
 
     /// <summary>Test only: the user earns points on the offerwall.</summary>
     public static void Credit(int points)
     {
         _points += points;
-    }
-
-    static void Raise<T>(Action<T> handlers, T arg)
-    {
-        if (handlers == null) return;
-        foreach (Action<T> handler in handlers.GetInvocationList())
-        {
-            var owner = handler.Target as UnityEngine.Object;
-            if (owner == null && handler.Target is UnityEngine.Object) continue;
-            handler(arg);
-        }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine's Component, Behaviour, MonoBehaviour and Coroutine (Unity 4 API shape): a component
-// forwards to its GameObject; a behaviour has `enabled`; a MonoBehaviour gets the lifecycle messages from EngineLoop
-// and has Invoke and StartCoroutine.
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity 4 API shape): a component forwards to its
+// GameObject; a behaviour has `enabled`; a MonoBehaviour gets the lifecycle messages from EngineLoop and has Invoke.
+// Coroutine is EngineLoop's record of a running `IEnumerator Start()` or other IEnumerator message.
 using System;
 using System.Collections;
 
@@ -13,20 +13,16 @@ namespace UnityEngine
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject.transform; } }
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : Component { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Component { return _gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() where T : Component { return _gameObject.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() where T : Component { return _gameObject.GetComponentInParent<T>(); }
 
-        public AudioSource audio { get { return _gameObject.audio; } }
         public Collider collider { get { return _gameObject.collider; } }
         public Camera camera { get { return _gameObject.camera; } }
 
-        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
@@ -60,14 +56,9 @@ namespace UnityEngine
         {
             EngineLoop._invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
         }
-
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return EngineLoop.StartCoroutine(this, routine);
-        }
     }
 
-    public sealed class Coroutine
+    sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;

@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             Task.Run(async () =>
             {
                 try
@@ -35,7 +34,6 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return _done; } }
         public string text { get { return _done && _text != null ? _text : ""; } }
         public string error { get { return _done ? _error : null; } }
@@ -52,31 +50,31 @@ namespace UnityEngine
         internal const string bundleVersion = "1.0.0";
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string _className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             _className = className;
         }
 
         public T Call<T>(string methodName, params object[] args)
         {
-            return (T)Answer(methodName, args);
+            return (T)Answer(methodName);
         }
 
         public T Get<T>(string fieldName)
         {
-            return (T)Answer(fieldName, null);
+            return (T)Answer(fieldName);
         }
 
         public T GetStatic<T>(string fieldName)
         {
-            return (T)Answer(fieldName, null);
+            return (T)Answer(fieldName);
         }
 
-        object Answer(string member, object[] args)
+        object Answer(string member)
         {
             switch (_className + "." + member)
             {
@@ -84,26 +82,18 @@ namespace UnityEngine
                     return new AndroidJavaObject("android.app.Activity");
                 case "android.app.Activity.getApplicationContext":
                     return new AndroidJavaObject("android.content.Context");
-                case "android.app.Activity.getPackageManager":
                 case "android.content.Context.getPackageManager":
                     return new AndroidJavaObject("android.content.pm.PackageManager");
-                case "android.app.Activity.getPackageName":
                 case "android.content.Context.getPackageName":
                     return PlayerSettings.bundleIdentifier;
                 case "android.content.pm.PackageManager.GET_ACTIVITIES":
                     return 1;
                 case "android.content.pm.PackageManager.getPackageInfo":
-                    if ((string)args[0] != PlayerSettings.bundleIdentifier)
-                        throw new Exception("android.content.pm.PackageManager$NameNotFoundException: " + args[0]);
                     return new AndroidJavaObject("android.content.pm.PackageInfo");
                 case "android.content.pm.PackageInfo.versionName":
                     return PlayerSettings.bundleVersion;
             }
             throw new Exception(string.Format("java.lang.NoSuchMethodError: no member {0} in {1}", member, _className));
-        }
-
-        public void Dispose()
-        {
         }
     }
 

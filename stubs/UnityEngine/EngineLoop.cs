@@ -31,10 +31,10 @@ namespace UnityEngine
         internal static readonly List<PendingInvoke> _invokes = new List<PendingInvoke>();
         static readonly List<PendingDestroy> _destroys = new List<PendingDestroy>();
 
-        /// <summary>Every Debug.LogError / LogException / script exception text since Reset.</summary>
+        /// <summary>Every Debug.LogError / script exception text since Reset.</summary>
         public static List<string> errors = new List<string>();
 
-        /// <summary>Every Debug.Log / LogWarning / LogError line since Reset.</summary>
+        /// <summary>Every Debug.Log / LogError line since Reset.</summary>
         public static List<string> logs = new List<string>();
 
         /// <summary>Every live scene object (not assets), in creation order.</summary>
@@ -130,17 +130,16 @@ namespace UnityEngine
         }
 
         #region Coroutines and Invoke
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError(string.Format("Coroutine couldn't be started because the game object '{0}' is inactive!", owner.name));
-                return null;
+                return;
             }
             var c = new Coroutine { owner = owner, routine = routine };
             _coroutines.Add(c);
             Advance(c);
-            return c;
         }
 
         static void Advance(Coroutine c)
@@ -154,11 +153,11 @@ namespace UnityEngine
             catch (Exception e)
             {
                 c.done = true;
-                Debug.LogException(e);
+                Debug.LogError(e.ToString());
             }
         }
 
-        /// <summary>Resumes each coroutine once a frame has passed and what it yielded (a WWW, a Coroutine) is done.</summary>
+        /// <summary>Resumes each coroutine once a frame has passed and what it yielded (null or a WWW) is done.</summary>
         static void RunCoroutines()
         {
             foreach (var c in _coroutines.ToArray())
@@ -167,8 +166,6 @@ namespace UnityEngine
                 if (c.done || c.lastFrame == Time._frames) continue;
                 var www = c.wait as WWW;
                 if (www != null && !www.isDone) continue;
-                var other = c.wait as Coroutine;
-                if (other != null && !other.done) continue;
                 Advance(c);
             }
             _coroutines.RemoveAll(c => c.done);

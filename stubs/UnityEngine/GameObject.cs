@@ -17,10 +17,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -62,16 +58,7 @@ namespace UnityEngine
         #region Components
         public Component AddComponent(Type type)
         {
-            Component c;
-            try
-            {
-                c = (Component)Activator.CreateInstance(type, true);
-            }
-            catch (System.Reflection.TargetInvocationException e)
-            {
-                Debug.LogException(e.InnerException);
-                return null;
-            }
+            var c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = this;
             _components.Add(c);
             var b = c as Behaviour;
@@ -87,15 +74,7 @@ namespace UnityEngine
         /// <summary>Unity 4: adds the component class with this simple name from any loaded assembly.</summary>
         public Component AddComponent(string className)
         {
-            var type = AppDomain.CurrentDomain.GetAssemblies()
-                .SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                .FirstOrDefault(t => t.Name == className && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
-            if (type == null)
-            {
-                Debug.LogError(string.Format("AddComponent: class '{0}' not found", className));
-                return null;
-            }
-            return AddComponent(type);
+            return AddComponent(Resources.FindType(className));
         }
 
         public Component GetComponent(Type type)
@@ -118,18 +97,19 @@ namespace UnityEngine
             return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
+        /// <summary>Those of this object and its descendants that are active.</summary>
+        public T[] GetComponentsInChildren<T>() where T : Component
         {
             var found = new List<T>();
-            Collect(this, includeInactive, found);
+            Collect(this, found);
             return found.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
+        static void Collect<T>(GameObject go, List<T> found) where T : Component
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             found.AddRange(go.GetComponents<T>());
-            foreach (var child in go._transform._children.ToArray()) Collect(child.gameObject, includeInactive, found);
+            foreach (var child in go._transform._children) Collect(child.gameObject, found);
         }
 
         public T GetComponentInParent<T>() where T : Component
@@ -148,11 +128,6 @@ namespace UnityEngine
         #endregion
 
         #region Messages
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             SendMessage(methodName, value, SendMessageOptions.RequireReceiver);

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -40,12 +39,10 @@ namespace UnityEngine
             return value != null ? one ?? none : none ?? one;
         }
 
+        /// <summary>A null value reaches a value-type parameter as its default.</summary>
         internal static void Invoke(Component target, MethodInfo m, object value)
         {
-            var ps = m.GetParameters();
-            if (ps.Length == 0) { Call(target, m, null); return; }
-            var type = ps[0].ParameterType;
-            Call(target, m, new[] { value ?? (type.IsValueType ? Activator.CreateInstance(type) : null) });
+            Call(target, m, m.GetParameters().Length == 0 ? null : new[] { value });
         }
 
         /// <summary>A lifecycle message to one script, when it has the method.</summary>
@@ -70,7 +67,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException);
+                Debug.LogError(e.InnerException.ToString());
             }
         }
         #endregion
@@ -177,17 +174,12 @@ namespace UnityEngine
         #endregion
 
         #region Instantiate
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        /// <summary>The game instantiates only GameObjects and components (prefabs).</summary>
+        internal static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var component = original as Component;
-            var source = component != null ? component.gameObject : original as GameObject;
-            if (source == null)
-            {
-                var copy = original.ShallowCopy();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var source = component != null ? component.gameObject : (GameObject)original;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var root = CopyTree(source, null, map);
             foreach (var pair in map.ToList())
@@ -196,8 +188,8 @@ namespace UnityEngine
                 if (from != null && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
             }
             root.name = source.name + "(Clone)";
-            root.transform.localPosition = position ?? source.transform.position;
-            root.transform.localRotation = rotation ?? source.transform.rotation;
+            root.transform.localPosition = source.transform.position;
+            root.transform.localRotation = source.transform.rotation;
             root._assetRoot = false;
             SyncTree(root);
             return map[original];
@@ -217,18 +209,11 @@ namespace UnityEngine
             map[source.transform] = t;
             foreach (var c in source._components)
             {
-                if (c is Transform || c._destroyed) continue;
-                try
-                {
-                    var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-                    copy._gameObject = go;
-                    go._components.Add(copy);
-                    map[c] = copy;
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException);
-                }
+                if (c is Transform) continue;
+                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy._gameObject = go;
+                go._components.Add(copy);
+                map[c] = copy;
             }
             foreach (var child in source.transform._children) CopyTree(child.gameObject, go, map);
             return go;
@@ -280,9 +265,7 @@ namespace UnityEngine
                 foreach (var item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            object instance;
-            try { instance = Activator.CreateInstance(type, true); }
-            catch (MissingMethodException) { instance = RuntimeHelpers.GetUninitializedObject(type); }
+            var instance = Activator.CreateInstance(type, true);
             CopyFields(value, instance, type, map);
             return instance;
         }

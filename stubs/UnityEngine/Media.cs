@@ -55,29 +55,16 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
-
-        bool _playing;
-        float _startTime;
-
-        /// <summary>True from Play until Stop, or until the clip's length has passed when not looping.</summary>
-        public bool isPlaying
-        {
-            get { return _playing && clip != null && (loop || Time.time - _startTime < clip.length); }
-        }
 
         public void Play()
         {
-            _playing = true;
-            _startTime = Time.time;
             // Nothing is heard headless, so the log tells what plays.
             Debug.Log("Sound: " + name);
         }
 
         public void Stop()
         {
-            _playing = false;
         }
     }
 

@@ -13,12 +13,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return EngineLoop.Clone(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return EngineLoop.Clone(original, position, rotation);
+            return EngineLoop.Clone(original);
         }
 
         public static void Destroy(Object obj)
@@ -29,11 +24,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (obj) EngineLoop.QueueDestroy(obj, t);
-        }
-
-        internal Object ShallowCopy()
-        {
-            return (Object)MemberwiseClone();
         }
 
         static bool IsNull(Object o)
@@ -86,8 +76,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     public enum SendMessageOptions

@@ -3,25 +3,15 @@
 // scene object of a masked layer whose x/y bounds hold the point.
 namespace UnityEngine
 {
+    /// <summary>Rays here all run along +z, so only the origin is kept.</summary>
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct LayerMask
@@ -39,17 +29,17 @@ namespace UnityEngine
         /// <summary>A ray along +z through the same x/y in world space.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(new Vector3(position.x, position.y, -1000f), Vector3.forward);
+            return new Ray { origin = new Vector3(position.x, position.y, -1000f) };
         }
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         [SerializeField] bool _enabled = true;
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
 
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public abstract Bounds bounds { get; }
     }
 
     public class BoxCollider : Collider
@@ -69,7 +59,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
             hitInfo = new RaycastHit();
             Collider best = null;
@@ -89,11 +79,8 @@ namespace UnityEngine
                     bestDistance = d;
                 }
             }
-            if (best == null) return false;
             hitInfo.collider = best;
-            hitInfo.distance = bestDistance;
-            hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, ray.origin.z + bestDistance);
-            return true;
+            return best != null;
         }
     }
 }

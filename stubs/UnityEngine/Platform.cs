@@ -21,7 +21,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static bool _button, _previous, _down, _up;
+        static bool _button, _previous, _down;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -34,19 +34,17 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return button == 0 && _button; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && _down; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && _up; }
 
         internal static void NextFrame()
         {
             _down = _button && !_previous;
-            _up = !_button && _previous;
             _previous = _button;
         }
 
         internal static void Clear()
         {
             mousePosition = Vector3.zero;
-            _button = _previous = _down = _up = false;
+            _button = _previous = _down = false;
         }
     }
 
@@ -58,8 +56,6 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
     }
@@ -67,15 +63,8 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         Chinese = 6,
-        English = 10,
-        French = 14,
-        German = 15,
-        Italian = 21,
         Japanese = 22,
         Korean = 23,
-        Portuguese = 28,
-        Russian = 30,
-        Spanish = 34,
         Unknown = 42,
     }
 
@@ -108,7 +97,6 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> _values;
-        static string _loadedFrom;
 
         static string file { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
@@ -116,8 +104,7 @@ namespace UnityEngine
         {
             get
             {
-                if (_values != null && _loadedFrom == file) return _values;
-                _loadedFrom = file;
+                if (_values != null) return _values;
                 _values = new Dictionary<string, object>();
                 if (File.Exists(file))
                 {
@@ -159,17 +146,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message, Object context = null) { Write("", message); }
-        public static void LogWarning(object message, Object context = null) { Write("Warning: ", message); }
 
         public static void LogError(object message, Object context = null)
         {
             Write("Error: ", message);
             EngineLoop.errors.Add(Convert.ToString(message));
-        }
-
-        public static void LogException(Exception exception, Object context = null)
-        {
-            LogError(exception.ToString());
         }
 
         static void Write(string prefix, object message)

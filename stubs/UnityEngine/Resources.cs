@@ -84,8 +84,7 @@ namespace UnityEngine
             {
                 if (File.Exists(file + ".json"))
                 {
-                    var options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
-                    using (var doc = JsonDocument.Parse(File.ReadAllText(file + ".json"), options))
+                    using (var doc = JsonDocument.Parse(File.ReadAllText(file + ".json")))
                     {
                         var top = doc.RootElement;
                         var items = top.ValueKind == JsonValueKind.Array ? top.EnumerateArray().ToArray() : new[] { top };
@@ -153,21 +152,13 @@ namespace UnityEngine
         /// </summary>
         static Object NewAsset(JsonElement e, string name, GameObject prefab)
         {
-            var asset = (Object)New(FindType(e.GetProperty("type").GetString()));
+            var asset = (Object)Activator.CreateInstance(FindType(e.GetProperty("type").GetString()), true);
             asset.name = name;
             JsonElement fields;
             if (e.TryGetProperty("fields", out fields))
                 foreach (var field in fields.EnumerateObject())
                     SetMember(asset, field.Name, field.Value, prefab);
             return asset;
-        }
-
-        static object New(Type type)
-        {
-            if (type.IsValueType || type.GetConstructor(Members & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null)
-                return Activator.CreateInstance(type, true);
-            var ctor = type.GetConstructors().OrderBy(c => c.GetParameters().Length).First();
-            return ctor.Invoke(ctor.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray());
         }
 
         /// <summary>
@@ -194,7 +185,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// number, string, bool; enum by name; [x,y(,z)] vectors, [r,g,b,a] colors, [x,y,w,h] rects
+        /// number, string, bool; [x,y(,z)] vectors, [r,g,b,a] colors, [x,y,w,h] rects
         /// (any struct with a constructor of as many floats); arrays and List&lt;T&gt;; an object of a
         /// [Serializable] class's fields; for UnityEngine.Object fields {"ref": child path in the
         /// prefab}, {"asset": Resources path} or {"type": ...} (an inline asset).
@@ -203,20 +194,13 @@ namespace UnityEngine
         {
             switch (v.ValueKind)
             {
-                case JsonValueKind.Null:
-                    return null;
                 case JsonValueKind.True:
                 case JsonValueKind.False:
                     return v.GetBoolean();
                 case JsonValueKind.String:
-                    return t.IsEnum ? Enum.Parse(t, v.GetString()) : v.GetString();
+                    return v.GetString();
                 case JsonValueKind.Number:
-                    long whole;
-                    if (t.IsEnum) return Enum.ToObject(t, v.GetInt64());
-                    if (t == typeof(object)) t = typeof(double);
-                    return v.TryGetInt64(out whole)
-                        ? Convert.ChangeType(whole, t, CultureInfo.InvariantCulture)
-                        : Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
+                    return Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
                 case JsonValueKind.Array:
                     var items = v.EnumerateArray().ToArray();
                     if (t.IsArray)
@@ -242,7 +226,7 @@ namespace UnityEngine
                         if (v.TryGetProperty("asset", out p)) return Load(p.GetString(), t);
                         if (v.TryGetProperty("type", out p)) return NewAsset(v, Str(v, "name") ?? p.GetString(), prefab);
                     }
-                    var obj = New(t);
+                    var obj = Activator.CreateInstance(t, true);
                     foreach (var field in v.EnumerateObject()) SetMember(obj, field.Name, field.Value, prefab);
                     return obj;
             }
@@ -266,15 +250,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A class of the game or a stand-in, derived from UnityEngine.Object, by simple name.
+        /// A class of the game or a stand-in, derived from UnityEngine.Object, by simple or full name.
         /// </summary>
-        static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             Type type;
             if (_types.TryGetValue(name, out type)) return type;
             type = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(x => x != null).ToArray(); } })
-                .FirstOrDefault(x => typeof(Object).IsAssignableFrom(x) && (x.Name == name || x.FullName.Replace('+', '.') == name));
+                .FirstOrDefault(x => typeof(Object).IsAssignableFrom(x) && (x.Name == name || x.FullName == name));
             if (type == null) throw new InvalidDataException(string.Format("no class `{0}'", name));
             return _types[name] = type;
         }

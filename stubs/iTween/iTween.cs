@@ -1,4 +1,4 @@
-// Stand-in for iTween: MoveTo (world position), ScaleTo (local scale) and ValueTo (float, Vector3 or Color),
+// Stand-in for iTween: MoveTo (world position), ScaleTo (local scale) and ValueTo (float),
 // Stop, Stop by type and StopByName, with the Hashtable keys the game passes (case-insensitive): name,
 // position, scale, from, to, time (default 1), easetype (default easeOutExpo), onupdate(+target, +params),
 // oncomplete(+target, +params). Each tween is an iTween component on its object: it starts on its first
@@ -26,7 +26,7 @@ public class iTween : MonoBehaviour
     public static void ValueTo(GameObject target, Hashtable args) { Launch(target, "value", args); }
 
     public static void Stop(GameObject target) { Stop(target, t => true); }
-    public static void Stop(GameObject target, string type) { Stop(target, t => t._type.StartsWith(type.ToLower())); }
+    public static void Stop(GameObject target, string type) { Stop(target, t => t._type == type); }
     public static void StopByName(GameObject target, string name) { Stop(target, t => t._name == name); }
 
     static void Stop(GameObject target, Func<iTween, bool> match)
@@ -81,9 +81,7 @@ public class iTween : MonoBehaviour
     {
         var target = _args[callback + "target"] as GameObject;
         if (target == null) target = gameObject;
-        var method = (string)_args[callback];
-        if (arg == null) target.SendMessage(method, SendMessageOptions.DontRequireReceiver);
-        else target.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage((string)_args[callback], arg, SendMessageOptions.DontRequireReceiver);
     }
 
     static object Interpolate(object from, object to, float t)
@@ -92,11 +90,6 @@ public class iTween : MonoBehaviour
         {
             Vector3 a = (Vector3)from, b = (Vector3)to;
             return new Vector3(Lerp(a.x, b.x, t), Lerp(a.y, b.y, t), Lerp(a.z, b.z, t));
-        }
-        if (from is Color)
-        {
-            Color a = (Color)from, b = (Color)to;
-            return new Color(Lerp(a.r, b.r, t), Lerp(a.g, b.g, t), Lerp(a.b, b.b, t), Lerp(a.a, b.a, t));
         }
         return Lerp(Convert.ToSingle(from), Convert.ToSingle(to), t);
     }
