@@ -258,7 +258,7 @@ namespace Example
             return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
         }
 
-        /// <summary>Touches an object as NGUI's camera would: press, release and click by message.</summary>
+        /// <summary>Touches the active object with this name or tag, as NGUI's camera would.</summary>
         public static void Tap(string nameOrTag, Vector3? point, Action<string> print)
         {
             var target = FindActive(nameOrTag, point);
@@ -267,7 +267,12 @@ namespace Example
                 print("nothing active named or tagged " + nameOrTag);
                 return;
             }
-            var position = point ?? target.transform.position;
+            Touch(target, point ?? target.transform.position);
+        }
+
+        /// <summary>Touches this very object at a point: press, release and click by message.</summary>
+        public static void Touch(GameObject target, Vector3 position)
+        {
             Input.SetMouse(position, true);
             target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             EngineLoop.Step();

@@ -22,18 +22,6 @@ public class BootTests : GameHarness
         Boot();
     }
 
-    IDictionary<string, object> Saved(string key) { return (IDictionary<string, object>)Saved()[key]; }
-    int Saved(string key, string entry) { return Convert.ToInt32(Saved(key)[entry]); }
-    /// <summary>Waits (in real time too: the request goes over the network and fails by the client's 15 s timeout at the latest) until the ad control has answered.</summary>
-    void WaitForAdControl()
-    {
-        for (int i = 0; i < 1000 && AdControllerChecker.finder.cached.snsReward == AdControllerRequest.Result.None; i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            Run("wait 0.05");
-        }
-    }
-
     static string Text() { return dialog.GetComponent<LoginBonusDialog>().message.text; }
     static string Message() { return dialog.GetComponent<MessageDialog>().text; }
 
@@ -106,7 +94,7 @@ public class BootTests : GameHarness
     public void PauseSchedulesTheSixRemindersAndResumeCancelsThemAndAsksForAReview()
     {
         BootAfter(0);
-        WaitForAdControl();
+        AwaitAdControl(c => c.snsReward);
         Run("pause");
         var reminders = LightGameNotificationScheduler.scheduled;
         Assert.Equal(new[] { 1200, 21600, 64800, 604800, 1209600, 2592000 }, reminders.Select(n => n.delaySeconds));
@@ -122,7 +110,7 @@ public class BootTests : GameHarness
     public void ReviewRewardPaysThreeBoostersOnceAndThenTheResumePopupIsAnAd()
     {
         BootAfter(0);
-        WaitForAdControl();
+        AwaitAdControl(c => c.snsReward);
         Run("pause", "resume", "review yes");
         Assert.Equal(3, Saved("countable_items", "booster"));
         Assert.Equal(Localization.Get("REVIEW_REQUEST_REWARD_MESSAGE"), Message());
@@ -191,7 +179,7 @@ public class BootTests : GameHarness
     public void AFailedAdControlRequestCountsAsOnAndTheIconsHideBehindDialogs()
     {
         BootAfter(0);
-        WaitForAdControl();
+        AwaitAdControl(c => c.snsReward);
         var checker = AdControllerChecker.finder.cached;
         Assert.Equal(AdControllerRequest.Result.Error, checker.adIcons);
         Assert.Equal(AdControllerRequest.Result.Error, checker.snsReward);

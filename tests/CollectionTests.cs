@@ -13,7 +13,7 @@ public class CollectionTests : ShopHarness
     void BootWithShareReward()
     {
         BootHome(0);
-        AwaitAdControl(c => c.snsReward);
+        Assert.Equal(AdControllerRequest.Result.Error, AwaitAdControl(c => c.snsReward));
         Run("tap CollectionButton");
         Click(Cell("Normal"));
     }

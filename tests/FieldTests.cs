@@ -30,12 +30,7 @@ public class FieldTests : GameHarness
             ["field"] = field,
         }));
         Boot();
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (AdControllerChecker.finder.cached.adIcons == AdControllerRequest.Result.None && clock.Elapsed.TotalSeconds < 20)
-        {
-            System.Threading.Thread.Sleep(5);
-            EngineLoop.Step();
-        }
+        AwaitAdControl(c => c.adIcons);
         Run("wait 0.1", "tap FieldButton", "wait 0.1");
     }
 
@@ -45,8 +40,7 @@ public class FieldTests : GameHarness
     static int Woolly() { return field.items.Count(i => i.status.harvestable); }
     static int Count(string name) { return EngineLoop.sceneObjects.Count(go => go.name == name); }
     static GameObject Active(string name) { return Example.Host.FindActive(name); }
-    int Saved(string key) { return Convert.ToInt32(((IDictionary<string, object>)Saved()["countable_items"])[key]); }
-    List<object> SavedItems() { return (List<object>)((IDictionary<string, object>)Saved()["field"])["items"]; }
+    List<object> SavedItems() { return (List<object>)Saved("field")["items"]; }
     string HoldOn(string holder) { var p = Item(holder).transform.position; return string.Format(CultureInfo.InvariantCulture, "hold {0} {1}", p.x, p.y); }
 
     [Fact]
@@ -106,7 +100,7 @@ public class FieldTests : GameHarness
         Assert.Equal(3, Count("Small(Clone)"));
         Assert.Equal(1, Count("Harvest Sound(Clone)"));
         Run("wait 1.5", "release");
-        Assert.Equal(8, Saved("wool"));
+        Assert.Equal(8, Saved("countable_items", "wool"));
         Assert.Equal(1, EngineLoop.logs.Count(l => l == "Game saved."));
         Assert.Equal("Naked", Item("1").stateManager.currentStateName);
         Assert.True(Item("1").GetComponent<SheepRandomWalker>().enabled);
@@ -164,9 +158,9 @@ public class FieldTests : GameHarness
         Run("gui 畑をリセット", "wait 0.1");
         Assert.Empty(field.items);
         Run("gui +1");
-        Assert.Equal(5, Saved("booster"));
+        Assert.Equal(5, Saved("countable_items", "booster"));
         Run("gui リセット");
-        Assert.Equal(0, Saved("booster"));
+        Assert.Equal(0, Saved("countable_items", "booster"));
         Run("gui 1 分");
         Assert.Equal(6, field.items.Count());
         Run("gui 15 分");
@@ -198,13 +192,13 @@ public class FieldTests : GameHarness
         Assert.True(Active("SheepGod").transform.localPosition.y >= 390);
         Assert.Equal("Front", Active("Sunshine").GetComponent<StateManager>().currentStateName);
         Run(HoldOn("4"), "release");
-        Assert.Equal(0, Saved("wool"));
-        Assert.Equal(2, Saved("booster"));
+        Assert.Equal(0, Saved("countable_items", "wool"));
+        Assert.Equal(2, Saved("countable_items", "booster"));
         Run("wait 12");
         Assert.False(fever.isRunning);
         Assert.False(Active("SheepGod").GetComponent<SheepGod>().root.activeSelf);
-        Assert.Equal(1, Saved("booster"));
-        Assert.Equal(5, Saved("wool"));
+        Assert.Equal(1, Saved("countable_items", "booster"));
+        Assert.Equal(5, Saved("countable_items", "wool"));
         Assert.Equal("Field", PlayerPrefs.GetString("lastBGM"));
         Assert.Equal("Unlocked", Active("FieldBackButton").GetComponent<StateManager>().currentStateName);
         Assert.Equal(1, field.GetComponent<FieldItemGenerator>().timeScale);

@@ -34,6 +34,31 @@ public abstract class GameHarness : IDisposable
         return (IDictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(folder, "game.json")));
     }
 
+    protected IDictionary<string, object> Saved(string group)
+    {
+        return (IDictionary<string, object>)Saved()[group];
+    }
+
+    protected int Saved(string group, string key)
+    {
+        return Convert.ToInt32(Saved(group)[key]);
+    }
+
+    /// <summary>
+    /// Runs frames, one every 20 ms of real time, until the ad control has answered: the request goes over the
+    /// network and fails by the client's 15 s timeout at the latest.
+    /// </summary>
+    protected static AdControllerRequest.Result AwaitAdControl(Func<AdControllerChecker, AdControllerRequest.Result> result)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (result(AdControllerChecker.finder.cached) == AdControllerRequest.Result.None && clock.Elapsed.TotalSeconds < 30)
+        {
+            System.Threading.Thread.Sleep(20);
+            EngineLoop.Step();
+        }
+        return result(AdControllerChecker.finder.cached);
+    }
+
     public void Dispose()
     {
         EngineLoop.Reset();

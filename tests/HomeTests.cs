@@ -25,11 +25,10 @@ public class HomeTests : GameHarness
         Run("wait 0.1");
     }
 
-    IDictionary<string, object> Saved(string key) { return (IDictionary<string, object>)Saved()[key]; }
-    int Money() { return Convert.ToInt32(Saved("countable_items")["money"]); }
-    int Wool() { return Convert.ToInt32(Saved("countable_items")["wool"]); }
-    int Level() { return Convert.ToInt32(Saved("character")["level"]); }
-    int Litter() { return Convert.ToInt32(Saved("fun")["count"]); }
+    int Money() { return Saved("countable_items", "money"); }
+    int Wool() { return Saved("countable_items", "wool"); }
+    int Level() { return Saved("character", "level"); }
+    int Litter() { return Saved("fun", "count"); }
     static string CatState() { return Character.finder.cached.ai.stateManager.currentStateName; }
     static GameObject Active(string name) { return Example.Host.FindActive(name); }
     static bool Shown(string name) { var go = Active(name); return go != null; }
@@ -122,7 +121,7 @@ public class HomeTests : GameHarness
         BootHome(wool: 50);
         Play();
         Assert.Equal(40, Wool());
-        Assert.Equal(100, Convert.ToInt32(Saved("character")["exp"]));
+        Assert.Equal(100, Saved("character", "exp"));
         Assert.Empty(EngineLoop.errors);
     }
 
@@ -156,7 +155,7 @@ public class HomeTests : GameHarness
         BootHome(wool: 0, exp: 10);
         Assert.False(Ball.finder.cached.sprite.enabled);
         Play();
-        Assert.Equal(10, Convert.ToInt32(Saved("character")["exp"]));
+        Assert.Equal(10, Saved("character", "exp"));
         // The level stays at the settings' cap.
         BootHome(level: 40, exp: 26390);
         Assert.Equal("Level MAX", Active("Level Label").GetComponent<UILabel>().text);

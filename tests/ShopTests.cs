@@ -23,7 +23,6 @@ public abstract class ShopHarness : GameHarness
         Run("wait 0.1");
     }
 
-    protected int Saved(string group, string key) { return Convert.ToInt32(((IDictionary<string, object>)Saved()[group])[key]); }
     protected static string Screen() { return ScreenManager.finder.cached.stateManager.currentStateName; }
     protected static int Money() { return DataFinder.Cached<ICountableItemsData>().Money().count; }
     protected static T[] Active<T>() where T : Component
@@ -35,23 +34,7 @@ public abstract class ShopHarness : GameHarness
     /// <summary>Taps this very object, as the host's `tap` does for an object found by name.</summary>
     protected static void Click(Component target)
     {
-        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        EngineLoop.Step();
-        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        EngineLoop.Step();
-    }
-
-    /// <summary>Waits, a frame every 20 ms of real time, for the ad control's answer (a real request that fails here).</summary>
-    protected static void AwaitAdControl(Func<AdControllerChecker, AdControllerRequest.Result> result)
-    {
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (result(AdControllerChecker.finder.cached) == AdControllerRequest.Result.None && clock.Elapsed.TotalSeconds < 30)
-        {
-            System.Threading.Thread.Sleep(20);
-            EngineLoop.Step();
-        }
-        Assert.Equal(AdControllerRequest.Result.Error, result(AdControllerChecker.finder.cached));
+        Example.Host.Touch(target.gameObject, target.transform.position);
     }
 }
 
@@ -71,7 +54,7 @@ public class ShopTests : ShopHarness
     public void TheShopMenuShowsTheLineStoreWhenItsAdControlErredAndItsButtonsGoToEachList()
     {
         BootHome(0);
-        AwaitAdControl(c => c.lineStore);
+        Assert.Equal(AdControllerRequest.Result.Error, AwaitAdControl(c => c.lineStore));
         Run("tap ShopButton");
         Assert.NotNull(Example.Host.FindActive("MenuWithLineStore"));
         Assert.Null(Example.Host.FindActive("Menu"));
@@ -101,7 +84,7 @@ public class ShopTests : ShopHarness
         Assert.Equal("Frame_Red", Cell("R1").frameSprite.spriteName);
         Example.Host.Quit();
         Assert.Equal(50, Saved("countable_items", "money"));
-        var ball = (IDictionary<string, object>)((IDictionary<string, object>)Saved()["cage_items"])["Ball"];
+        var ball = (IDictionary<string, object>)Saved("cage_items")["Ball"];
         Assert.Equal("R1", ball["current"]);
         Assert.Contains("R1", ((IEnumerable<object>)ball["owned_items"]).Cast<string>());
         Assert.Empty(EngineLoop.errors);
@@ -168,7 +151,7 @@ public class ShopTests : ShopHarness
         Run("tap CageBackgroundsRow(Clone)", "tap OK Button", "wait 0.5");
         Assert.Equal(new[] { "Cat Room", "Place", "Garden", "" }, Texts());
         Assert.Equal(100, Saved("countable_items", "money"));
-        Assert.Equal("Garden", ((IDictionary<string, object>)((IDictionary<string, object>)Saved()["cage_items"])["Background"])["current"]);
+        Assert.Equal("Garden", ((IDictionary<string, object>)Saved("cage_items")["Background"])["current"]);
         Run("tap CageBackgroundsBackButton", "tap ShopBackButton");
         Assert.Equal("Garden", CageBackground.finder.cached.uiTexture.mainTexture.name);
         Assert.Empty(EngineLoop.errors);

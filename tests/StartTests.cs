@@ -7,11 +7,6 @@ public class StartTests : GameHarness
 {
     const string finishedTutorial = "{\"tutorial\":{\"progress\":100}}";
 
-    static int Int(object value)
-    {
-        return System.Convert.ToInt32(value);
-    }
-
     [Fact]
     public void LevelUpIsSavedOnQuitAndReadBackByTheNextLaunch()
     {
@@ -23,9 +18,8 @@ public class StartTests : GameHarness
         levelManager.AddExp(levelManager.expForNextLevel, out levelUp);
         Assert.True(levelUp);
         Example.Host.Quit();
-        var character = (IDictionary<string, object>)Saved()["character"];
-        Assert.Equal(2, Int(character["level"]));
-        Assert.Equal(0, Int(character["exp"]));
+        Assert.Equal(2, Saved("character", "level"));
+        Assert.Equal(0, Saved("character", "exp"));
 
         Boot();
         Run("wait 1");
@@ -42,7 +36,7 @@ public class StartTests : GameHarness
         Assert.Equal("TutorialGoToFieldPhase", TutorialManager.finder.cached.stateManager.currentStateName);
         Example.Host.Quit();
         // The resume point is the order asked for; a fresh save asked for 0.
-        Assert.Equal(0, Int(((IDictionary<string, object>)Saved()["tutorial"])["progress"]));
+        Assert.Equal(0, Saved("tutorial", "progress"));
         Assert.Empty(EngineLoop.errors);
     }
 

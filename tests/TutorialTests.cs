@@ -8,8 +8,7 @@ using Xunit;
 public class TutorialTests : GameHarness
 {
     static StateManager phases { get { return TutorialManager.finder.cached.stateManager; } }
-    IDictionary<string, object> Saved(string key) { return (IDictionary<string, object>)Saved()[key]; }
-    int Progress() { return Convert.ToInt32(Saved("tutorial")["progress"]); }
+    int Progress() { return Saved("tutorial", "progress"); }
 
     /// <summary>Holds the touch on the field's sheep where they stand until the wool reaches the count.</summary>
     void Shear(int wool)
@@ -42,7 +41,7 @@ public class TutorialTests : GameHarness
         Assert.Equal(100, Progress());
         Assert.Equal("Afro", Saved("character")["current"]);
         Assert.Equal("R1", ((IDictionary<string, object>)Saved("cage_items")["Ball"])["current"]);
-        Assert.Equal(1, Convert.ToInt32(Saved("login_bonus")["total_login_days"]));
+        Assert.Equal(1, Saved("login_bonus", "total_login_days"));
         Assert.Empty(UnityEngine.EngineLoop.errors);
     }
 
@@ -67,10 +66,10 @@ public class TutorialTests : GameHarness
         var storage = SaveManager.finder.cached.storage;
         Assert.Equal("TutorialCheckLoginBonusPhase", phases.currentStateName);
         Assert.True(storage.locker.isLocked);
-        var saved = Convert.ToInt32(Saved("countable_items")["money"]);
+        var saved = Saved("countable_items", "money");
         DataFinder.Cached<ICountableItemsData>().Money().Acquire(1000);
         SaveManager.finder.cached.Save();
-        Assert.Equal(saved, Convert.ToInt32(Saved("countable_items")["money"]));
+        Assert.Equal(saved, Saved("countable_items", "money"));
         Run("wait 1");
         Assert.Equal("TutorialCompletePhase", phases.currentStateName);
         Assert.False(storage.locker.isLocked);
