@@ -94,6 +94,7 @@ namespace Example
             foreach (BGMType type in Enum.GetValues(typeof(BGMType)))
             {
                 var source = Root(type.ToString(), "Untagged", bgm.transform).AddComponent<AudioSource>();
+                source.playOnAwake = false;
                 source.loop = true;
                 source.clip = new AudioClip { name = type + " BGM", length = 60 };
             }
@@ -138,7 +139,7 @@ namespace Example
             {
                 var adState = state.AddComponent<InterstitialAdState>();
                 adState.stateManager = adManager;
-                var ad = Root("Ad", "Untagged", state.transform);
+                var ad = Root(state.name + " Ad", "Untagged", state.transform);
                 ad.SetActive(false);
                 adState.ad = ad.AddComponent<LightGameFramework.GoogleAds.GoogleAdsInterstitialAd>();
             }
@@ -258,7 +259,10 @@ namespace Example
             return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
         }
 
-        /// <summary>Touches the active object with this name or tag, as NGUI's camera would.</summary>
+        /// <summary>
+        /// Touches as NGUI's camera does: the named object (or the point) only gives where; the touch goes to the
+        /// nearest enabled collider there on the NGUI layer, and the host says so when that is another object.
+        /// </summary>
         public static void Tap(string nameOrTag, Vector3? point, Action<string> print)
         {
             var target = FindActive(nameOrTag, point);
@@ -267,7 +271,25 @@ namespace Example
                 print("nothing active named or tagged " + nameOrTag);
                 return;
             }
-            Touch(target, point ?? target.transform.position);
+            var collider = target.GetComponent<Collider>();
+            var position = point ?? (collider != null ? collider.bounds.center : target.transform.position);
+            RaycastHit hit;
+            var ray = UICamera.list[0].camera.ScreenPointToRay(position);
+            if (!Physics.Raycast(ray, out hit, float.PositiveInfinity, 1 << LayerMask.NameToLayer("NGUI")))
+            {
+                print(string.Format(CultureInfo.InvariantCulture, "nothing to touch at {0} {1}", position.x, position.y));
+                return;
+            }
+            var touched = hit.collider.gameObject;
+            if (!Within(touched.transform, target.transform)) print("the touch went to " + touched.name);
+            Touch(touched, position);
+        }
+
+        static bool Within(Transform t, Transform ancestor)
+        {
+            for (; t != null; t = t.parent)
+                if (t == ancestor) return true;
+            return false;
         }
 
         /// <summary>Touches this very object at a point: press, release and click by message.</summary>

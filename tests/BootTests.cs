@@ -131,6 +131,7 @@ public class BootTests : GameHarness
         Run("pause", "resume");
         var shown = LightGameFramework.GoogleAds.GoogleAdsInterstitialAd.shown;
         Assert.Equal("Reboot", ads.currentStateName);
+        Assert.Contains("GoogleAdsInterstitialAd: showing Reboot Ad.", EngineLoop.logs);
         Run("pause", "resume");
         Assert.Same(shown, LightGameFramework.GoogleAds.GoogleAdsInterstitialAd.shown);
         Run("close ad");
@@ -204,16 +205,17 @@ public class BootTests : GameHarness
     }
 
     [Fact]
-    public void TheLanguageFollowsTheDevice()
+    public void TheLanguageAndTheLabelsFollowTheDevice()
     {
         var culture = CultureInfo.CurrentUICulture;
         try
         {
-            foreach (var pair in new[] { ("ja-JP", "Japanese"), ("zh-CN", "SimplifiedChinese"), ("fr-FR", "English") })
+            foreach (var (device, language, text) in new[] { ("ja-JP", "Japanese", "連続ログイン1日目"), ("zh-CN", "SimplifiedChinese", "连续登录第1天"), ("fr-FR", "English", "Day 1 in a row") })
             {
-                CultureInfo.CurrentUICulture = new CultureInfo(pair.Item1);
-                BootAfter(0);
-                Assert.Equal(pair.Item2, Localization.language);
+                CultureInfo.CurrentUICulture = new CultureInfo(device);
+                BootAfter(null);
+                Assert.Equal(language, Localization.language);
+                Assert.StartsWith(text, Text());
             }
         }
         finally { CultureInfo.CurrentUICulture = culture; }

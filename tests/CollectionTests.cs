@@ -23,11 +23,8 @@ public class CollectionTests : ShopHarness
     {
         BootHome(0);
         Run("tap CollectionButton");
-        Assert.Equal(new[] { "Normal", "???" }, Texts());
+        Assert.Equal(new[] { "Normal" }, Texts());
         Assert.Equal("Normal_Idle1_1", Cell("Normal").characterSprite.spriteName);
-        Assert.Equal("Custom/Shadow", Cell("Afro").characterSprite.atlas.spriteMaterial.shader.name);
-        Assert.Null(Example.Host.FindActive("PreviousButton"));
-        Assert.Null(Example.Host.FindActive("NextButton"));
 
         Click(Cell("Normal"));
         Assert.Equal("CharacterDetail", Screen());
@@ -42,8 +39,9 @@ public class CollectionTests : ShopHarness
         Assert.Equal(2, buttons.Length);
         Assert.All(buttons, b => Assert.Equal("1_Normal", b.texture.name));
 
-        Run("tap DetailBackButton");
+        Run("tap DetailBackButton", "tap NextButton");
         Assert.Equal("CharacterCollection", Screen());
+        Assert.Equal("Custom/Shadow", Cell("Afro").characterSprite.atlas.spriteMaterial.shader.name);
         Click(Cell("Afro"));
         Assert.Equal("???", Detail().hamsterNameLabel.text);
         Assert.Equal("???", Detail().hamsterDescriptionLabel.text);
@@ -57,7 +55,7 @@ public class CollectionTests : ShopHarness
     {
         BootHome(0);
         AppSettingsManager.cachedSettings.cageItems["Ball"]["R1"].unlockLevel = 5;
-        Run("tap CollectionButton");
+        Run("tap CollectionButton", "tap NextButton");
         Click(Cell("Afro"));
         var requirements = Active<NyankoEvolutionRequirementsView>().Single();
         Assert.Equal("R1", requirements.ball.spriteName);
@@ -69,8 +67,6 @@ public class CollectionTests : ShopHarness
     public void PagesEndAtBothSidesAndThePageIsKeptUntilGoingHome()
     {
         BootHome(0);
-        var view = ((GameObject)Resources.Load("Screens/CharacterCollection", typeof(GameObject))).GetComponent<CharacterCollectionView>();
-        view.wCount = view.hCount = 1;
         Run("tap CollectionButton");
         Assert.Null(Example.Host.FindActive("PreviousButton"));
         Run("tap NextButton");

@@ -109,12 +109,17 @@ public class FieldTests : GameHarness
     }
 
     [Fact]
-    public void ANakedSheepCannotBeSheared()
+    public void NoSheepIsShearedWhenNakedOrBehindAnOpenDialog()
     {
-        OpenField(naked: new[] { "1" });
+        OpenField(naked: new[] { "1" }, boosters: 1);
         Run(HoldOn("1"), "wait 1", "release");
-        Assert.Equal(0, DataFinder.Cached<ICountableItemsData>().Wool().count);
         Assert.Equal("Naked", Item("1").stateManager.currentStateName);
+        Run("tap FlowerFoodButton", "wait 0.5");
+        EngineLoop.logs.Clear();
+        Run(HoldOn("2"), "wait 2", "release");
+        Assert.Equal("Woolly", Item("2").stateManager.currentStateName);
+        Assert.Equal(0, DataFinder.Cached<ICountableItemsData>().Wool().count);
+        Assert.DoesNotContain("Game saved.", EngineLoop.logs);
     }
 
     [Fact]
@@ -175,7 +180,7 @@ public class FieldTests : GameHarness
         Assert.NotNull(Active("Ad Icons"));
         Run("tap FlowerFoodButton");
         Assert.NotNull(DialogManager.finder.cached.current.GetComponent<ConfirmationDialog>());
-        Run("tap OK Button", "wait 0.5");
+        Run("wait 0.3", "tap OK Button", "wait 0.5");
         var fever = FeverManager.finder.cached;
         Assert.True(fever.isRunning);
         Assert.Equal(9, Woolly());
@@ -210,7 +215,7 @@ public class FieldTests : GameHarness
     public void CancelSpendsNothing()
     {
         OpenField(boosters: 2);
-        Run("tap FlowerFoodButton", "tap Cancel Button", "wait 0.5");
+        Run("tap FlowerFoodButton", "wait 0.3", "tap Cancel Button", "wait 0.5");
         Assert.False(FeverManager.finder.cached.isRunning);
         Assert.Equal(2, DataFinder.Cached<ICountableItemsData>().Booster().count);
     }

@@ -136,9 +136,9 @@ public class HomeTests : GameHarness
         Assert.Equal("Afro", Saved("character")["current"]);
         Assert.Equal("Level 2", Active("Level Label").GetComponent<UILabel>().text);
         Assert.True(Shown("LevelUp"));
-        Run("wait 1", "tap LevelUpDialog(Clone)", "wait 1");
+        Run("wait 1.5", "tap LevelUpDialog(Clone)", "wait 1");
         Assert.True(Shown("Evolution"));
-        Run("tap LevelUpDialog(Clone)", "wait 1", "tap MessageDialog(Clone)", "wait 1");
+        Run("wait 0.5", "tap LevelUpDialog(Clone)", "wait 1", "tap MessageDialog(Clone)", "wait 1");
         Assert.Equal("CharacterDetail", ScreenManager.finder.cached.stateManager.currentStateName);
         Assert.Empty(EngineLoop.errors);
     }
@@ -154,7 +154,8 @@ public class HomeTests : GameHarness
         // No wool: the ball is hidden and a play gives nothing.
         BootHome(wool: 0, exp: 10);
         Assert.False(Ball.finder.cached.sprite.enabled);
-        Play();
+        Run("tap Ball", "wait 3");
+        Assert.Contains(printed, line => line.StartsWith("the touch went to"));
         Assert.Equal(10, Saved("character", "exp"));
         // The level stays at the settings' cap.
         BootHome(level: 40, exp: 26390);
@@ -164,7 +165,7 @@ public class HomeTests : GameHarness
         // The best form already: no evolution dialog.
         BootHome(exp: 290, cat: "Afro", ball: "R1");
         Play();
-        Run("wait 1", "tap LevelUpDialog(Clone)", "wait 1");
+        Run("wait 1.5", "tap LevelUpDialog(Clone)", "wait 1");
         Assert.False(Shown("Evolution"));
         Assert.Equal("Afro", Saved("character")["current"]);
     }
@@ -183,6 +184,7 @@ public class HomeTests : GameHarness
         BootHome();
         Run("tap Sound Off Button");
         Assert.Equal(0, AudioListener.volume);
+        Assert.Contains(EngineLoop.logs, l => l.StartsWith("GoogleAnalytics event: category=HomeView action=Sound Off Button "));
         Boot();
         Run("wait 0.1");
         Assert.Equal("Off", Active("Sound Button").GetComponent<StateManager>().currentStateName);

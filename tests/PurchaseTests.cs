@@ -22,7 +22,7 @@ public class PurchaseTests : ShopHarness
     {
         Click(Active<PurchasableItemsViewItem>().Single(i => i.nameText.text == id).purchaseButton.transform);
         Assert.Contains("Buy " + id + "?", Texts());
-        Run("tap OK Button", "wait 0.5");
+        Run("wait 0.3", "tap OK Button", "wait 0.5");
     }
 
     [Fact]

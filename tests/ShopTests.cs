@@ -31,10 +31,11 @@ public abstract class ShopHarness : GameHarness
     }
     protected static string[] Texts() { return Active<UILabel>().Where(l => l.enabled).Select(l => l.text).ToArray(); }
 
-    /// <summary>Taps this very object, as the host's `tap` does for an object found by name.</summary>
-    protected static void Click(Component target)
+    /// <summary>Taps at this object's collider, as `tap NAME X Y` does for one of several cells of a name.</summary>
+    protected void Click(Component target)
     {
-        Example.Host.Touch(target.gameObject, target.transform.position);
+        var at = target.GetComponent<Collider>().bounds.center;
+        Example.Host.Tap(target.name, at, printed.Add);
     }
 }
 
@@ -79,7 +80,7 @@ public class ShopTests : ShopHarness
         OpenCageItems(150);
         Assert.Equal(new[] { 0, 1 }, new[] { Cell("DEFAULT").x, Cell("R1").x });
         Assert.Equal("100 PP", Cell("R1").tagLabel.text);
-        Run("tap CageItemsCell(Clone)", "tap OK Button", "wait 0.5");
+        Run("tap CageItemsCell(Clone)", "wait 0.3", "tap OK Button", "wait 0.5");
         Assert.True(Cell("R1").checkedSprite.enabled);
         Assert.Equal("Frame_Red", Cell("R1").frameSprite.spriteName);
         Example.Host.Quit();
@@ -98,7 +99,7 @@ public class ShopTests : ShopHarness
         Assert.Equal("Tower", Cell("DEFAULT").metadata.type);
         var frames = Active<CageItemsView>().Single().tabFrames;
         Assert.Equal(new[] { "tab_frame_orange", "tab_frame_red", "tab_frame_orange" }, frames.Select(f => f.spriteName));
-        Assert.NotNull(Example.Host.FindActive("Switch Sound(Clone)"));
+        Assert.Contains("Sound: Switch Sound(Clone)", EngineLoop.logs);
     }
 
     [Fact]
@@ -133,7 +134,7 @@ public class ShopTests : ShopHarness
     public void CancelSpendsNothingAndTooLittleMoneyOpensNoPurchase()
     {
         OpenCageItems(150);
-        Run("tap CageItemsCell(Clone)", "tap Cancel Button", "wait 0.5");
+        Run("tap CageItemsCell(Clone)", "wait 0.3", "tap Cancel Button", "wait 0.5");
         Assert.Equal(150, Money());
         Assert.False(DataFinder.Cached<ICageItemsData>().Ball().IsItemOwned("R1"));
         DataFinder.Cached<ICountableItemsData>().Money().Consume(60);
@@ -143,12 +144,18 @@ public class ShopTests : ShopHarness
     }
 
     [Fact]
-    public void BuyingTheSecondBackgroundSpendsItsPricePlacesItAndHomeLoadsItsTexture()
+    public void TheGardenIsLockedAtLevelOneAndBoughtAtLevelTwoSpendsItsPricePlacesItAndHomeLoadsItsTexture()
     {
         BootHome(150);
         Run("tap ShopButton", "tap CageBackgroundsButton");
+        Assert.Equal(new[] { "Cat Room", "", "Garden", "Lv. 2" }, Texts());
+        Run("tap CageBackgroundsRow(Clone)");
+        Assert.Contains("Unlocks at level 2.", Texts());
+        Assert.Null(Example.Host.FindActive("ConfirmationDialog(Clone)"));
+        BootHome(150, new Dictionary<string, object> { ["character"] = new Dictionary<string, object> { ["level"] = 2 } });
+        Run("tap ShopButton", "tap CageBackgroundsButton");
         Assert.Equal(new[] { "Cat Room", "", "Garden", "50 PP" }, Texts());
-        Run("tap CageBackgroundsRow(Clone)", "tap OK Button", "wait 0.5");
+        Run("tap CageBackgroundsRow(Clone)", "wait 0.3", "tap OK Button", "wait 0.5");
         Assert.Equal(new[] { "Cat Room", "Place", "Garden", "" }, Texts());
         Assert.Equal(100, Saved("countable_items", "money"));
         Assert.Equal("Garden", ((IDictionary<string, object>)Saved("cage_items")["Background"])["current"]);

@@ -37,6 +37,7 @@ public class TutorialTests : GameHarness
             "TutorialPlayWithBallPhase", "TutorialPlayWithTowerPhase", "TutorialPlaceCageItemPhase", "TutorialEvolutionPhase",
             "TutorialCheckLoginBonusPhase", "TutorialCompletePhase" }, visited);
         Assert.Equal("Home", ScreenManager.finder.cached.stateManager.currentStateName);
+        Assert.Empty(printed);
         Example.Host.Quit();
         Assert.Equal(100, Progress());
         Assert.Equal("Afro", Saved("character")["current"]);

@@ -89,6 +89,8 @@ namespace UnityEngine
             if (on == b._onEnabled) return;
             SetOnEnabled(b, on);
             Message(b, on ? "OnEnable" : "OnDisable");
+            var source = b as AudioSource;
+            if (on && source != null && source.playOnAwake) source.Play();
         }
 
         static void SetOnEnabled(Behaviour b, bool on)

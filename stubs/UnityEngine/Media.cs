@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's art and sound types (Unity 4 API shape): Shader, Material, Texture, Texture2D, TextAsset,
-// AudioClip, AudioSource and AudioListener. Nothing is drawn or heard; each keeps the state the game gives it.
+// AudioClip, AudioSource and AudioListener. Nothing is drawn or heard; each keeps the state the game gives it, and a
+// sound that plays is logged.
 namespace UnityEngine
 {
     public class Shader : Object
@@ -56,6 +57,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
+        /// <summary>Plays when the source is enabled on an active object (a created sound prefab), as Unity's does.</summary>
+        public bool playOnAwake = true;
 
         public void Play()
         {
