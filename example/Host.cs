@@ -161,21 +161,16 @@ namespace Example
             return go;
         }
 
-        /// <summary>
-        /// The active scene object with this name or tag, the newest first (dialogs lie on top); with a point,
-        /// the one whose collider holds it (cells of a grid share a name).
-        /// </summary>
-        public static GameObject FindActive(string nameOrTag, Vector3? point = null)
+        /// <summary>The active scene objects with this name or tag, oldest first (cells of a grid share a name).</summary>
+        static List<GameObject> Active(string nameOrTag)
         {
-            var found = EngineLoop.sceneObjects.Where(go => go.activeInHierarchy && (go.name == nameOrTag || go.tag == nameOrTag)).ToList();
-            return found.LastOrDefault(go => point.HasValue && Holds(go.GetComponent<Collider>(), point.Value)) ?? found.LastOrDefault();
+            return EngineLoop.sceneObjects.Where(go => go.activeInHierarchy && (go.name == nameOrTag || go.tag == nameOrTag)).ToList();
         }
 
-        static bool Holds(Collider collider, Vector3 point)
+        /// <summary>The newest active scene object with this name or tag (dialogs lie on top).</summary>
+        public static GameObject FindActive(string nameOrTag)
         {
-            if (collider == null) return false;
-            var b = collider.bounds;
-            return b.min.x <= point.x && point.x <= b.max.x && b.min.y <= point.y && point.y <= b.max.y;
+            return Active(nameOrTag).LastOrDefault();
         }
 
         static float Number(string text)
@@ -265,7 +260,8 @@ namespace Example
         /// </summary>
         public static void Tap(string nameOrTag, Vector3? point, Action<string> print)
         {
-            var target = FindActive(nameOrTag, point);
+            var named = Active(nameOrTag);
+            var target = named.LastOrDefault();
             if (target == null)
             {
                 print("nothing active named or tagged " + nameOrTag);
@@ -281,7 +277,7 @@ namespace Example
                 return;
             }
             var touched = hit.collider.gameObject;
-            if (!Within(touched.transform, target.transform)) print("the touch went to " + touched.name);
+            if (!named.Any(go => Within(touched.transform, go.transform))) print("the touch went to " + touched.name);
             Touch(touched, position);
         }
 
