@@ -14,7 +14,6 @@ public class CharacterDelightedState : MonoBehaviour, IState
     {
         for (int i = 0; i < 5; i++)
         {
-            // The scheduler runs on frame count, so 0.1 * i is a frame delay, not seconds.
             _scheduler.ScheduleEvent(() => CreateHeart(), 0.1f * i);
         }
 
@@ -33,7 +32,6 @@ public class CharacterDelightedState : MonoBehaviour, IState
     void Awake()
     {
         _scheduler = gameObject.AddComponent<EventScheduler>();
-        _scheduler.time = () => Time.frameCount;
     }
 
     private void CreateHeart()

@@ -11,7 +11,7 @@ public class CharacterJump : MonoBehaviour
 	private Action _onFinished;
 	
 	private bool _jumping;
-	public bool isJumping { get { return _jumping; } }
+	public bool isJumping { get { return _targetPosition.HasValue; } }
 	
 	private ParabolicCurve _curve;
 	
@@ -29,8 +29,10 @@ public class CharacterJump : MonoBehaviour
 	
 	public void Abort()
 	{
+		_scheduler.CancelAllEvents();
 		iTween.StopByName(gameObject, "jump");
 		_character.animator.PlayAnimation("Idle");
+		_targetPosition = null;
 		_jumping = false;
 	}
 	

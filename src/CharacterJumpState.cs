@@ -62,6 +62,8 @@ public class CharacterJumpState : MonoBehaviour, IState
         if (character.walk.isWalking) character.walk.Abort();
         character.walk.timeScale = 1;
         if (_jump.isJumping) _jump.Abort();
+        // Drops a next-floor jump or jump sound still pending, so nothing follows the exit.
+        _scheduler.CancelAllEvents();
     }
 
     /// <summary>

@@ -120,6 +120,8 @@ public class CharacterPlayState : MonoBehaviour, IState
             _scheduler.CancelEvent(_endPlaying);
             _endPlaying.action();
         }
+        // The move to Entangled and the sounds and hearts still pending are dropped with it.
+        _scheduler.CancelAllEvents();
 
         _endPlaying = null;
         _target = null;

@@ -60,7 +60,7 @@ public class CharacterTowerState : MonoBehaviour, IState
 
     private void Update()
     {
-        // Every 1 to 3 seconds it calls the flip for the side it already faces.
+        // Every 1 to 3 seconds it turns to the other side: scale 1 faces left.
         if (_timer.isZero)
         {
             if (character.flip.cachedTransform.localScale.x >= 0)

@@ -38,10 +38,11 @@ public class CharacterWalk : MonoBehaviour
         // callback.
         _character.animator.PlayAnimation("Idle");
         _targetPos = null;
-        if (_onStop != null)
+        var onStop = _onStop;
+        _onStop = null;
+        if (onStop != null)
         {
-            _onStop();
-            _onStop = null;
+            onStop();
         }
     }
 

@@ -71,9 +71,10 @@ public class FunManager : MonoBehaviour {
             return;
         }
 
-        // Resetting the clean time makes the next time-based recount start from now.
+        // The clean time is set back 6 hours for each litter left, so the next time-based recount
+        // starts from the litter still there.
         funData.funCount--;
-        funData.lastCleanTime = DateTime.UtcNow;
+        funData.lastCleanTime = DateTime.UtcNow - TimeSpan.FromHours(6 * funData.funCount);
         SaveManager.finder.cached.Save();
         RefreshDisplayFuns();
 

@@ -171,6 +171,35 @@ public class HomeTests : GameHarness
     }
 
     [Fact]
+    public void AJumpOrAPlayCutShortLeavesNothingPendingAndTheCatClimbsAgain()
+    {
+        BootHome();
+        Run("tap Tower Collider 1");
+        Assert.True(Until(() => CatState() == "Tower", 10));
+        Assert.True(Until(() => CatState() == "Idle", 8));
+        // The ball's bounce calls the cat to play 0.6 s later, in the middle of the jump the tower tap starts.
+        Run("tap Ball", "wait 0.1", "tap Tower Collider 1");
+        Assert.Equal("Jump", CatState());
+        Assert.True(Until(() => CatState() == "Play", 1));
+        Assert.True(Until(() => CatState() == "Entangled", 10));
+        Assert.True(Until(() => CatState() == "Idle", 10));
+        Run("tap Tower Collider 1");
+        Assert.True(Until(() => CatState() == "Tower", 10));
+        // A tap on the floor while the cat bats the ball ends the play with its reward; the next play starts afresh.
+        Assert.True(Until(() => CatState() == "Idle", 8));
+        Run("tap Ball");
+        Assert.True(Until(() => CatState() == "Play" && !Character.finder.cached.walk.isWalking, 10));
+        Run("tap Movable Area 0 -0.6");
+        Assert.Equal(30, Wool());
+        Assert.True(Until(() => CatState() == "Idle", 8));
+        Run("tap Ball");
+        Assert.True(Until(() => CatState() == "Play", 1));
+        Run("wait 0.1");
+        Assert.Equal("Play", CatState());
+        Assert.Empty(EngineLoop.errors);
+    }
+
+    [Fact]
     public void TheLevelLabelShowsTheSavedLevel()
     {
         BootHome(level: 3, exp: 225);
@@ -235,6 +264,13 @@ public class HomeTests : GameHarness
         Assert.True(Shown("Fun 3"));
         Run("gui 汚す");
         Assert.Equal(3, Litter());
+        // Cleaning one of three leaves two, also for the next launch.
+        BootHome(hoursSinceClean: 20);
+        Run("tap Litterbox");
+        Example.Host.Quit();
+        Boot();
+        Run("wait 0.1");
+        Assert.True(Shown("Fun 2") && !Shown("Fun 3"));
         // No litter, no pay; the first run only records the time.
         BootHome(hoursSinceClean: null);
         Run("tap Litterbox");
