@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Field items and logout time, stored in the save dictionary.
@@ -30,8 +31,9 @@ public class FieldData : MonoBehaviour, IFieldData
             var time = (string)field.SetDefault("logout_time", () => (string)null);
             if (time != null)
             {
-                // Parsed with the current culture, the same one ToString uses when saving.
-                return DateTime.Parse(time);
+                // Parsed with the invariant culture, the same one ToString uses when saving, so a
+                // change of the device's language or region doesn't change how it reads.
+                return DateTime.Parse(time, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -42,8 +44,7 @@ public class FieldData : MonoBehaviour, IFieldData
         {
             if (value != null)
             {
-                // Written with ToString, so reading it back depends on the culture at save time.
-                field["logout_time"] = value.Value.ToString();
+                field["logout_time"] = value.Value.ToString(CultureInfo.InvariantCulture);
             }
             else
             {

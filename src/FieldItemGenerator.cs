@@ -66,10 +66,12 @@ public class FieldItemGenerator : MonoBehaviour
         if (fieldData.logoutTime != null)
         {
             TimeSpan ts = DateTime.UtcNow - (DateTime)fieldData.logoutTime;
-            // logoutTime is only moved forward when at least one item was made, so periods shorter
-            // than generationTime add up over several starts instead of being lost.
-            if (SkipTime((float)ts.TotalSeconds) > 0)
+            // Time is skipped, and logoutTime moved forward, only once a whole generationTime has
+            // passed, so periods shorter than that add up over several starts instead of being
+            // lost, and no item is aged twice for the same period.
+            if (ts.TotalSeconds >= generationTime)
             {
+                SkipTime((float)ts.TotalSeconds);
                 fieldData.logoutTime = DateTime.UtcNow;
             }
         }

@@ -59,8 +59,10 @@ public class GameStorage : MonoBehaviour
 
         if (File.Exists(savePath))
         {
-            // The JSON top level must be an object; any other content makes the cast fail.
-            _game = new Hashtable((IDictionary) Json.Deserialize(File.ReadAllText(savePath)));
+            // A file whose top level isn't a JSON object, such as an empty or cut-off one, starts an
+            // empty game like a missing file.
+            var saved = Json.Deserialize(File.ReadAllText(savePath)) as IDictionary;
+            _game = saved != null ? new Hashtable(saved) : new Hashtable();
         }
         else
         {
@@ -84,8 +86,10 @@ public class GameStorage : MonoBehaviour
             return;
         }
 
-        // Writes straight over game.json with no temporary file.
-        File.WriteAllText(savePath, Json.Serialize(_game));
+        // Writes a temporary file and moves it over game.json, so a save cut off midway leaves the
+        // last one whole.
+        File.WriteAllText(savePath + ".tmp", Json.Serialize(_game));
+        File.Move(savePath + ".tmp", savePath, true);
         Debug.Log("Game saved.", this);
     }
 }

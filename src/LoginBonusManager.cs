@@ -112,11 +112,10 @@ public class LoginBonusManager : MonoBehaviour
       }
     }
 
+    // The timestamp moves on every check, so a day is counted once even when it gives no bonus.
+    loginBonusData.lastUpdatedAt = now;
     if (shouldUpdate)
     {
-      // The timestamp only moves when a bonus was given, so days with no bonus do not advance the
-      // last login date.
-      loginBonusData.lastUpdatedAt = now;
       SaveManager.finder.cached.Save();
       return true; // ボーナスが発生した
     }

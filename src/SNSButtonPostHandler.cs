@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// SNSのポストに成功したときの処理
@@ -30,11 +31,11 @@ public class SNSButtonPostHandler : MonoBehaviour
 		{
 			// With no stored time, it falls back to now, so a first share never triggers the day
 			// reset.
-			return DateTime.Parse(PlayerPrefs.GetString("lastSNSSharingTime", DateTime.UtcNow.ToString()));
+			return DateTime.Parse(PlayerPrefs.GetString("lastSNSSharingTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		}
 		set
 		{
-			PlayerPrefs.SetString("lastSNSSharingTime", value.ToString());
+			PlayerPrefs.SetString("lastSNSSharingTime", value.ToString(CultureInfo.InvariantCulture));
 		}
 	}
     /// <summary>

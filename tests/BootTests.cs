@@ -68,7 +68,7 @@ public class BootTests : GameHarness
     }
 
     [Fact]
-    public void DaysTurnAtMidnightUtcPlusFiveAndAGapOfTwoDaysResetsTheStreakWithoutMovingTheDate()
+    public void DaysTurnAtMidnightUtcPlusFiveAndAGapOfTwoDaysResetsTheStreakAndCountsTheDayOnce()
     {
         BootAfter(0);
         Run("wait 1");
@@ -78,7 +78,6 @@ public class BootTests : GameHarness
         var dayStart = new DateTime(local.Year, local.Month, local.Day, 0, 0, 0, DateTimeKind.Utc).AddHours(-5);
         data.lastUpdatedAt = dayStart;
         Assert.False(manager.CheckLoginBonus());
-        Assert.Equal(dayStart, data.lastUpdatedAt);
         data.lastUpdatedAt = dayStart.AddMinutes(-1);
         Assert.True(manager.CheckLoginBonus());
         Assert.Equal(2, data.continuousLoginDays);
@@ -87,7 +86,10 @@ public class BootTests : GameHarness
         data.lastUpdatedAt = twoDaysBack;
         Assert.False(manager.CheckLoginBonus());
         Assert.Equal(0, data.continuousLoginDays);
-        Assert.Equal(twoDaysBack, data.lastUpdatedAt);
+        Assert.Equal(12, data.totalLoginDays);
+        // A day that gave no bonus still counts as the last login, so the next launch that day adds nothing.
+        Assert.False(manager.CheckLoginBonus());
+        Assert.Equal(12, data.totalLoginDays);
     }
 
     [Fact]

@@ -101,7 +101,7 @@ public class CollectionTests : ShopHarness
     {
         BootWithShareReward();
         PlayerPrefs.SetInt("snsSharingCount", 1);
-        PlayerPrefs.SetString("lastSNSSharingTime", DateTime.UtcNow.AddDays(-1).ToString());
+        PlayerPrefs.SetString("lastSNSSharingTime", DateTime.UtcNow.AddDays(-1).ToString(System.Globalization.CultureInfo.InvariantCulture));
         Run("tap TwitterButton");
         Assert.Equal(3, Saved("countable_items", "booster"));
     }

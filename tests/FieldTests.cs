@@ -21,7 +21,7 @@ public class FieldTests : GameHarness
                 { ["id"] = "Normal", ["birthtime"] = DateTime.UtcNow.ToBinary(), ["state"] = "Naked", ["holder"] = h }).ToArray(),
         };
         logout = DateTime.UtcNow.AddSeconds(-away.GetValueOrDefault());
-        if (away.HasValue) field["logout_time"] = logout.ToString();
+        if (away.HasValue) field["logout_time"] = logout.ToString(CultureInfo.InvariantCulture);
         Seed(System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object>
         {
             ["tutorial"] = new Dictionary<string, object> { ["progress"] = 100 },
@@ -77,16 +77,21 @@ public class FieldTests : GameHarness
     }
 
     [Theory]
-    [InlineData(25, 2)]
-    [InlineData(8, 0)]
-    public void TimeAwayAgesTheSheepAndAddsOneSheepPerWholeInterval(double away, int made)
+    [InlineData(25, 2, "")]
+    [InlineData(3, 0, "")]
+    [InlineData(25, 2, "de-DE")]
+    public void TimeAwayAgesTheSheepAndAddsOneSheepPerWholeInterval(double away, int made, string deviceCulture)
     {
         var before = DateTime.UtcNow;
-        OpenField(naked: allNaked, away: away);
-        var saved = DateTime.Parse(logout.ToString());
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(deviceCulture);
+        try { OpenField(naked: allNaked, away: away); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        var saved = DateTime.Parse(logout.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         // Whole intervals of the time from the saved logout to the opening, which the boot itself lengthens.
         Assert.InRange(Woolly(), made, (int)((DateTime.UtcNow - saved).TotalSeconds / 10));
-        Assert.True(field.items.Where(i => !i.status.harvestable).All(i => i.status.birthtime < before.AddSeconds(1 - away)));
+        // Time shorter than an interval is kept for the next start: it neither ages the sheep nor moves the logout time.
+        Assert.Equal(Woolly() > 0, field.items.Where(i => !i.status.harvestable).All(i => i.status.birthtime < before.AddSeconds(1 - away)));
         Assert.Equal(Woolly() > 0, DataFinder.Cached<IFieldData>().logoutTime.Value > saved);
     }
 

@@ -27,9 +27,12 @@ public class StartTests : GameHarness
         Assert.Empty(EngineLoop.errors);
     }
 
-    [Fact]
-    public void AnEmptyFolderBootsIntoTheFirstTutorialPhase()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AnEmptyFolderOrAnEmptySaveFileBootsIntoTheFirstTutorialPhase(bool emptySaveFile)
     {
+        if (emptySaveFile) Seed("");
         Boot();
         Run("wait 1", "look");
         Assert.Equal("Home", ScreenManager.finder.cached.stateManager.currentStateName);
