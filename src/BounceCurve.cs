@@ -68,7 +68,7 @@ public class BounceCurve {
                 return ParabolicCurve.CurveFunction(ss, ee, height * cube, time);
             }
         }
-        return Vector3.zero;
+        return endPoint;
     }
 
     public Vector3 Evaluate(Single t) {

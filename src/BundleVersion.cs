@@ -29,7 +29,7 @@ public static class BundleVersion {
         }
     }
 
-    static IImpl _impl = new AndroidImpl();
+    static IImpl _impl = Application.platform == RuntimePlatform.Android ? (IImpl)new AndroidImpl() : new DefaultImpl();
 
     public static String bundleVersion {
         get{ return _impl.bundleVersion; }

@@ -73,6 +73,7 @@ public class CageItemsViewItem : MonoBehaviour
             tagLabel.text = string.Format("{0:N0} PP", _metadata.price);
             lockedSprite.enabled = false;
             checkedSprite.enabled = false;
+            _thumbnails.current.GetComponent<UISprite>().color = Color.white;
         }
         else if (state == State.Locked)
         {
@@ -84,8 +85,11 @@ public class CageItemsViewItem : MonoBehaviour
             var thumbnail = _thumbnails.current.GetComponent<UISprite>();
             thumbnail.color = Color.grey;
             // The cleanup for the new atlas is stored, and the next UpdateState or OnDestroy
-            // releases it.
-            thumbnail.atlas = ShadowAtlas.Create(thumbnail.atlas, out _disposeShadowAtlas);
+            // releases it and puts the original atlas back.
+            var originalAtlas = thumbnail.atlas;
+            Action disposeShadowAtlas;
+            thumbnail.atlas = ShadowAtlas.Create(originalAtlas, out disposeShadowAtlas);
+            _disposeShadowAtlas = () => { thumbnail.atlas = originalAtlas; disposeShadowAtlas(); };
         }
     }
 

@@ -23,9 +23,8 @@ public class CharacterManager : MonoBehaviour
 
     public void ChangeCharacter(string characterId)
     {
-        // This sets true when the character is already unlocked, so the flag follows that rule as
-        // written.
-        _isCurrentCharacterNew = characterData.IsCharacterUnlocked(characterId);
+        // True when the character was not unlocked before this change.
+        _isCurrentCharacterNew = !characterData.IsCharacterUnlocked(characterId);
 
         characterData.UnlockCharacter(characterId);
         characterData.current = characterId;

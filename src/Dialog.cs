@@ -43,6 +43,7 @@ public class Dialog : MonoBehaviour
     // Starts from zero scale and stops any running tween so a repeated Show always pops up from
     // nothing.
     tweenTransform.localScale = Vector3.zero;
+    touchBlocker.enabled = true;
     iTween.Stop(tweenTransform.gameObject);
     iTween.ScaleTo(tweenTransform.gameObject, new Hashtable
       {

@@ -11,6 +11,8 @@ public class HideObjectsInFever : MonoBehaviour
 
   public string[] tags;
 
+  System.Collections.Generic.List<GameObject> _hiddenByTag = new System.Collections.Generic.List<GameObject>();
+
   void Awake()
   {
     feverManager.feverStarted += OnFeverStarted;
@@ -25,11 +27,13 @@ public class HideObjectsInFever : MonoBehaviour
       go.SetActive(false);
     foreach (var tag in tags)
     {
-      // FindWithTag does not find inactive objects, so objects hidden here cannot be found again
-      // at fever end.
+      // FindWithTag does not find inactive objects, so those hidden here are kept for fever end.
       var go = GameObject.FindWithTag(tag);
       if (go)
+      {
         go.SetActive(false);
+        _hiddenByTag.Add(go);
+      }
     }
   }
 
@@ -37,11 +41,8 @@ public class HideObjectsInFever : MonoBehaviour
   {
     foreach (var go in objects)
       go.SetActive(true);
-    foreach (var tag in tags)
-    {
-      var go = GameObject.FindWithTag(tag);
-      if (go)
-        go.SetActive(true);
-    }
+    foreach (var go in _hiddenByTag)
+      go.SetActive(true);
+    _hiddenByTag.Clear();
   }
 }

@@ -86,10 +86,8 @@ public class LevelUpDialogManager : MonoBehaviour
     {
         if (_current)
         {
+            // The closed handler clears _current once the dialog has closed.
             _current.GetComponent<Dialog>().Close();
-            // Clearing _current here, before the closed handler runs, means allDialogsClosed may
-            // be raised with a null last dialog.
-            _current = null;
         }
     }
 

@@ -28,10 +28,10 @@ public class LevelUpEvents : MonoBehaviour
         // The work runs through TryEarnFlowerFood, which at present calls the handler at once.
         TryEarnFlowerFood(delegate
         {
-            // The notice shows only for an evolution to a character already owned; lastModal must
-            // not be null.
+            // The notice shows only for an evolution to a character not owned before; lastModal
+            // must not be null.
             if (e.lastModal.messageType == LevelUpMessageType.Evolution
-                && !CharacterManager.finder.cached.isCurrentCharacterNew)
+                && CharacterManager.finder.cached.isCurrentCharacterNew)
             {
                 MessageDialog dialog = DialogManager.finder.cached.ShowDialog<MessageDialog>();
                 dialog.text = Localization.Get("NEW_EVOLUTION_ADDED");
