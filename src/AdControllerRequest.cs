@@ -20,7 +20,7 @@ public class AdControllerRequest : MonoBehaviour
     string _type;
     string _version;
 
-    bool _start;
+    bool _created;
     Result _result;
 
     public event EventHandler finished;
@@ -40,7 +40,7 @@ public class AdControllerRequest : MonoBehaviour
         instance._version = version;
         // Start reports Error for any instance not made through Create, since only Create sets
         // this flag.
-        instance._start = true;
+        instance._created = true;
 
         // onFinished runs before Destroy, so the callback still sees a live request.
         instance.finished += (sender, e) =>
@@ -64,7 +64,7 @@ public class AdControllerRequest : MonoBehaviour
     IEnumerator Start()
     {
         // 初期化されていない場合はErrorを返す
-        if (!_start)
+        if (!_created)
         {
             _result = Result.Error;
             OnFinished(EventArgs.Empty);

@@ -7,11 +7,11 @@ public class AdIconsSwitch : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        var val = AdControllerChecker.finder.cached.adIcons;
+        var adIcons = AdControllerChecker.finder.cached.adIcons;
         
         // Re-read on every enable, so a result arriving later applies the next time this object is
         // enabled.
-        if (val == AdControllerRequest.Result.True || val == AdControllerRequest.Result.Error)
+        if (adIcons == AdControllerRequest.Result.True || adIcons == AdControllerRequest.Result.Error)
         {
             gameObject.SetActive(true);
         }

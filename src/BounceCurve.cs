@@ -43,29 +43,25 @@ public class BounceCurve {
 
     public static Vector3 CurveFunction(Vector3 startPoint, Vector3 endPoint, Single height, Int32 bounceCount, Single bounciness, Single t) {
         Single sum = (Mathf.Pow(bounciness, bounceCount) - 1) / (bounciness - 1);
-        Single s, e, l, r;
-        e = 0;
-        r = 0;
-        l = 0;
-        s = 0;
+        Single segmentStart = 0, segmentEnd = 0, startRate = 0, endRate = 0;
         for (var i = 0; i < bounceCount; ++i) {
-            var cube = Mathf.Pow(bounciness, i);
-            s = l;
-            l += 1.0f / bounceCount;
-            r = e;
-            e += cube / sum;
-            if (t <= l) {
-                var ss = Vector3.Lerp(startPoint, endPoint, r);
-                var ee = Vector3.Lerp(startPoint, endPoint, e);
+            var bounceScale = Mathf.Pow(bounciness, i);
+            segmentStart = segmentEnd;
+            segmentEnd += 1.0f / bounceCount;
+            startRate = endRate;
+            endRate += bounceScale / sum;
+            if (t <= segmentEnd) {
+                var bounceStart = Vector3.Lerp(startPoint, endPoint, startRate);
+                var bounceEnd = Vector3.Lerp(startPoint, endPoint, endRate);
                 if (i <= 0) {
-                    ee.y = endPoint.y;
+                    bounceEnd.y = endPoint.y;
                 }
                 else {
-                    ss.y = endPoint.y;
-                    ee.y = endPoint.y;
+                    bounceStart.y = endPoint.y;
+                    bounceEnd.y = endPoint.y;
                 }
-                var time = (t - s) / (1.0f / bounceCount);
-                return ParabolicCurve.CurveFunction(ss, ee, height * cube, time);
+                var time = (t - segmentStart) / (1.0f / bounceCount);
+                return ParabolicCurve.CurveFunction(bounceStart, bounceEnd, height * bounceScale, time);
             }
         }
         return endPoint;

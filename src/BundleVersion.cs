@@ -19,9 +19,9 @@ public static class BundleVersion {
             get {
                 AndroidJavaClass  jc = new AndroidJavaClass( "com.unity3d.player.UnityPlayer" );
 		        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>( "currentActivity" );
-		        AndroidJavaObject plugin =  jo.Call<AndroidJavaObject>("getApplicationContext");
-                AndroidJavaObject pm = plugin.Call<AndroidJavaObject>("getPackageManager");
-                String packageName = plugin.Call<String>("getPackageName");
+		        AndroidJavaObject context =  jo.Call<AndroidJavaObject>("getApplicationContext");
+                AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
+                String packageName = context.Call<String>("getPackageName");
                 var flag = pm.GetStatic<Int32>("GET_ACTIVITIES");
                 AndroidJavaObject packageInfo = pm.Call<AndroidJavaObject>("getPackageInfo", packageName, flag);
                 return packageInfo.Get<String>("versionName");

@@ -159,8 +159,8 @@ public class CageItemsView : MonoBehaviour
     {
         // Loads Resources/SE/<soundName>. The prefab needs an AudioSource with a clip, and the
         // instance is destroyed once the clip's length has passed.
-        var obj = (GameObject)Instantiate(Resources.Load("SE/" + soundName, typeof(GameObject)));
-        Destroy(obj, obj.audio.clip.length);
+        var sound = (GameObject)Instantiate(Resources.Load("SE/" + soundName, typeof(GameObject)));
+        Destroy(sound, sound.audio.clip.length);
     }
 
     void ClearItems()

@@ -66,10 +66,10 @@ public static class CharacterAtlases
         {
             // Copied so the shadow material does not replace the shared atlas's material.
             atlas = (UIAtlas)Object.Instantiate(atlas);
-            var m = new Material(Shader.Find("Custom/Shadow"));
-            m.color = new Color(0.4f, 0.4f, 0.4f);
-            m.mainTexture = atlas.texture;
-            atlas.spriteMaterial = m;
+            var shadowMaterial = new Material(Shader.Find("Custom/Shadow"));
+            shadowMaterial.color = new Color(0.4f, 0.4f, 0.4f);
+            shadowMaterial.mainTexture = atlas.texture;
+            atlas.spriteMaterial = shadowMaterial;
         }
 
         var spriteName = string.Format("{0}_{1}_1", characterId, animName);

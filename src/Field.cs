@@ -87,10 +87,10 @@ public class Field : MonoBehaviour
 
     public void DumpItems()
     {
-        var settings = AppSettingsManager.finder.Cached(true);
-        // Nothing is written when no settings are found.
-        if (settings)
-            fieldData.fieldItems = settings.settings.fieldSettings.DumpItems(this);
+        var settingsManager = AppSettingsManager.finder.Cached(true);
+        // Nothing is written when no settings manager is found.
+        if (settingsManager)
+            fieldData.fieldItems = settingsManager.settings.fieldSettings.DumpItems(this);
     }
 
     static T ChooseOne<T>(T[] array)

@@ -34,11 +34,11 @@ public class NyankoEvolutionRequirementsView : MonoBehaviour, IEvolutionRequirem
         items.text = Localization.Get("DETAIL_REQUIRE_CAGE_ITEMS");
 
         // True when the item's unlock level is above the player's current level.
-        var isUnlockedBall = settings.cageItems["Ball"][catCharacter.evolutionBall].unlockLevel > levelData.level;
-        var isUnlockedTower = settings.cageItems["Tower"][catCharacter.evolutionTower].unlockLevel > levelData.level;
-        var isUnlockedLitterbox = settings.cageItems["Litterbox"][catCharacter.evolutionLitterbox].unlockLevel > levelData.level;
+        var isBallLocked = settings.cageItems["Ball"][catCharacter.evolutionBall].unlockLevel > levelData.level;
+        var isTowerLocked = settings.cageItems["Tower"][catCharacter.evolutionTower].unlockLevel > levelData.level;
+        var isLitterboxLocked = settings.cageItems["Litterbox"][catCharacter.evolutionLitterbox].unlockLevel > levelData.level;
 
-        if (isUnlockedBall) {
+        if (isBallLocked) {
             // A shadow atlas is created here, and its dispose action is kept so OnDestroy can
             // release it.
             ball.atlas = ShadowAtlas.Create(NyankoCageItemAtlases.GetBallAtlas(), out disposeBallShadowAtlas);
@@ -47,14 +47,14 @@ public class NyankoEvolutionRequirementsView : MonoBehaviour, IEvolutionRequirem
         }
         ball.spriteName = catCharacter.evolutionBall;
 
-        if (isUnlockedTower) {
+        if (isTowerLocked) {
             tower.atlas = ShadowAtlas.Create(NyankoCageItemAtlases.GetTowerAtlas(), out disposeTowerShadowAtlas);
         } else {
             tower.atlas = NyankoCageItemAtlases.GetTowerAtlas();
         }
         tower.spriteName = catCharacter.evolutionTower;
 
-        if (isUnlockedLitterbox) {
+        if (isLitterboxLocked) {
             litterbox.atlas = ShadowAtlas.Create(NyankoCageItemAtlases.GetLitterboxAtlas(), out disposeLitterboxShadowAtlas);
         } else {
             litterbox.atlas = NyankoCageItemAtlases.GetLitterboxAtlas();

@@ -28,8 +28,8 @@ public class SheepHarvestState : MonoBehaviour, IState {
 				squasher.Unsquash(0.5f);
 				CreateWool(_item.transform.Find("Wool Locator 1").position);
 				// The sound object is destroyed once its clip has finished playing.
-				var wool = UnityEngine.Object.Instantiate(Resources.Load("SE/Harvest Sound", typeof(GameObject))) as GameObject;
-				UnityEngine.Object.Destroy(wool, wool.audio.clip.length);
+				var sound = UnityEngine.Object.Instantiate(Resources.Load("SE/Harvest Sound", typeof(GameObject))) as GameObject;
+				UnityEngine.Object.Destroy(sound, sound.audio.clip.length);
 			}, 0.15f
 		);
 

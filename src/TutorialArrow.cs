@@ -97,10 +97,10 @@ public class TutorialArrow : MonoBehaviour
     /// is (1,1).
     /// </summary>
     Vector3 GetCenter(UIWidget widget) {
-        Vector3 offset = Vector3.zero;
+        Vector3 cornerSum = Vector3.zero;
         foreach(Vector3 corner in widget.worldCorners) {
-            offset += corner;
+            cornerSum += corner;
         }
-        return Vector3.Scale(offset, Vector3.one / widget.worldCorners.Length);
+        return Vector3.Scale(cornerSum, Vector3.one / widget.worldCorners.Length);
     }
 }

@@ -137,7 +137,7 @@ public class TutorialPlaceCageItemPhase
             {
                 // The slot at x 1, y 0 is the one the arrow points to until "R1" is equipped; if
                 // the view has not built it yet, nothing is shown.
-                var item = view.items.FirstOrDefault(_item => _item.x == 1 && _item.y == 0);
+                var item = view.items.FirstOrDefault(slot => slot.x == 1 && slot.y == 0);
 
                 if (item)
                 {
@@ -149,7 +149,7 @@ public class TutorialPlaceCageItemPhase
                 tutorialArrow.ShowWithSnap("CageItemsBackButton");
                 // Once "R1" is set, the collider of the slot at x 0, y 0 is turned off so that
                 // slot cannot be tapped and undo the choice.
-                var item = view.items.FirstOrDefault(_item => _item.x == 0 && _item.y == 0);
+                var item = view.items.FirstOrDefault(slot => slot.x == 0 && slot.y == 0);
 
                 if (item)
                 {
