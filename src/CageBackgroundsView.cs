@@ -67,12 +67,7 @@ public class CageBackgroundsView : MonoBehaviour
             var item = (CageBackgroundsViewItem) Object.Instantiate(this.itemPrefab);
             _items.Add(item);
             item.transform.parent = this.itemsRoot;
-            item.transform.localPosition = new Vector3
-            {
-                x = 0f,
-                y = -440f * i,
-                z = 0f,
-            };
+            item.transform.localPosition = new Vector3(0f, -440f * i, 0f);
             item.transform.localScale = Vector3.one;
             item.id = metadata.id;
             item.thumbnailSprite.spriteName = metadata.id;
@@ -154,7 +149,7 @@ public class CageBackgroundsView : MonoBehaviour
             return;
         }
 
-        var label = Localization.Get("CAGE_" + item.id.ToString().ToUpper());
+        var label = Localization.Get("CAGE_" + item.id.ToUpper());
         var confirmDialog = DialogManager.finder.cached.ShowDialog<ConfirmationDialog>();
         confirmDialog.text = string.Format(
             Localization.Get("CAGE_ITEM_PURCHASE_CONFIRMATION_FORMAT"),

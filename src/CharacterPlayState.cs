@@ -73,12 +73,12 @@ public class CharacterPlayState : MonoBehaviour, IState
             var level = DataFinder.Cached<ILevelData>().level;
             var leftExp = Mathf.Max(0, settings.levelSettings.GetExpForLevel(level + 1) - DataFinder.Cached<ILevelData>().exp);
 
-            var ball = (BallMetadata)NyankoCageItems.Balls(settings)[NyankoCageItems.Ball(cageItemsData).current];
-            var acquisitionExp = ball.expPerWool * ideal;
+            var ballMetadata = (BallMetadata)NyankoCageItems.Balls(settings)[NyankoCageItems.Ball(cageItemsData).current];
+            var acquisitionExp = ballMetadata.expPerWool * ideal;
 
             if (acquisitionExp < leftExp) return ideal;
-            var genuine = leftExp / ball.expPerWool;
-            return (genuine * ball.expPerWool >= leftExp ? genuine : genuine + 1);
+            var woolCount = leftExp / ballMetadata.expPerWool;
+            return (woolCount * ballMetadata.expPerWool >= leftExp ? woolCount : woolCount + 1);
         }
     }
 
@@ -199,8 +199,7 @@ public class CharacterPlayState : MonoBehaviour, IState
         if (consumedCount > 0)
         {
             var ballMetadata = (BallMetadata)NyankoCageItems.Balls(settings)[NyankoCageItems.Ball(cageItemsData).current];
-            // Same value as ballMetadata.expPerWool.
-            var exp = Mathf.RoundToInt(10 * ballMetadata.expRate) * consumedCount;
+            var exp = ballMetadata.expPerWool * consumedCount;
 
             bool leveledUp;
             character.levelManager.AddExp(exp, out leveledUp);

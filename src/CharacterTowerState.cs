@@ -41,7 +41,7 @@ public class CharacterTowerState : MonoBehaviour, IState
         _timer.Restart(Random.Range(1f, 3f));
 
         // Payout equals the tower's number field.
-        var amount = 1 * NyankoCageItems.Towers(settings)[NyankoCageItems.Tower(cageItemsData).current].number;
+        var amount = NyankoCageItems.Towers(settings)[NyankoCageItems.Tower(cageItemsData).current].number;
         countableItemsData.Money().Acquire(amount);
         SaveManager.finder.cached.Save();
         Character.finder.cached.GetComponent<PPEffectCreator>().CreateEffect(amount);

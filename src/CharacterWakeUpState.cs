@@ -50,7 +50,7 @@ public class CharacterWakeUpState : MonoBehaviour, IState {
         // Saves right after the money is added so the reward persists even if the app quits during
         // the animation.
         SaveManager.finder.cached.Save();
-        character.GetComponent<PPEffectCreator>().CreateEffect(10, null);
+        character.GetComponent<PPEffectCreator>().CreateEffect(10);
 
         // 効果音を再生します
         var SE = (GameObject)Instantiate(Resources.Load("SE/Delighted Sound", typeof(GameObject)));
@@ -69,7 +69,7 @@ public class CharacterWakeUpState : MonoBehaviour, IState {
         // 正面を向きます
         character.squasher.Abort(true);
 
-        // 立ち絵Figureを戻します
+        // 立ち絵を戻します
         character.animator.PlayAnimation("Idle", 1f);
     }
 

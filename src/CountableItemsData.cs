@@ -17,7 +17,7 @@ public class CountableItemsData : MonoBehaviour, ICountableItemsData
     public int GetItemCount(string type)
     {
         // Convert copes with a number that was deserialized as a different numeric type.
-        return Convert.ToInt32(countableItems.SetDefault(type, () => (object)0));
+        return Convert.ToInt32(countableItems.SetDefault(type, () => 0));
     }
 
     public void SetItemCount(string type, int count)

@@ -16,7 +16,7 @@ public class Dialog : MonoBehaviour
   public Transform tweenTransform;
 
   /// <summary>
-  /// 出現把握中にタッチを無効化するコライダー。
+  /// 出現中にタッチを無効化するコライダー。
   /// </summary>
   public Collider touchBlocker;
 
@@ -31,7 +31,7 @@ public class Dialog : MonoBehaviour
   public event EventHandler closing;
 
   /// <summary>
-  /// 閉じ後のイベント。他のオブジェクトから監視できます。
+  /// 閉じた後のイベント。他のオブジェクトから監視できます。
   /// </summary>
   public event EventHandler closed;
 

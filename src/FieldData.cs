@@ -28,7 +28,7 @@ public class FieldData : MonoBehaviour, IFieldData
         get
         {
             // Stored as a string. A null value means no logout time was recorded.
-            var time = (string)field.SetDefault("logout_time", () => (string)null);
+            var time = (string)field.SetDefault("logout_time", () => null);
             if (time != null)
             {
                 // Parsed with the invariant culture, the same one ToString uses when saving, so a

@@ -17,7 +17,7 @@ public class FunData : MonoBehaviour, IFunData {
         }
         set {
             // The time is stored as a long using DateTime.ToBinary, which keeps its DateTimeKind.
-            fun["last_clean_time"] = value.HasValue ? value.Value.ToBinary() : (long)(-1);
+            fun["last_clean_time"] = value.HasValue ? value.Value.ToBinary() : -1L;
         }
     }
 

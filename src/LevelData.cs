@@ -17,13 +17,13 @@ public class LevelData : MonoBehaviour, ILevelData
     public int level
     {
         // A new save starts at level 1 with 0 exp.
-        get { return Convert.ToInt32(character.SetDefault("level", () => (object)1)); }
+        get { return Convert.ToInt32(character.SetDefault("level", () => 1)); }
         set { character["level"] = value; }
     }
 
     public int exp
     {
-        get { return Convert.ToInt32(character.SetDefault("exp", () => (object)0)); }
+        get { return Convert.ToInt32(character.SetDefault("exp", () => 0)); }
         set { character["exp"] = value; }
     }
 }

@@ -22,7 +22,7 @@ public class LoginBonusData : MonoBehaviour, ILoginBonusData
         {
             // -1 is the marker for no date. ToBinary keeps the DateTime kind through the round
             // trip.
-            long binaryValue = Convert.ToInt64(loginBonus.SetDefault("last_updated_at", () => (object)-1));
+            long binaryValue = Convert.ToInt64(loginBonus.SetDefault("last_updated_at", () => -1));
             if (binaryValue != -1L)
             {
                 return DateTime.FromBinary(binaryValue);
@@ -47,14 +47,14 @@ public class LoginBonusData : MonoBehaviour, ILoginBonusData
 
     public int totalLoginDays
     {
-        get { return Convert.ToInt32(loginBonus.SetDefault("total_login_days", () => (object)0)); }
+        get { return Convert.ToInt32(loginBonus.SetDefault("total_login_days", () => 0)); }
         set { loginBonus["total_login_days"] = value; }
     }
 
     public int continuousLoginDays
     {
         // The key is spelled "continous"; renaming it would hide counts already saved.
-        get { return Convert.ToInt32(loginBonus.SetDefault("continous_login_days", () => (object)0)); }
+        get { return Convert.ToInt32(loginBonus.SetDefault("continous_login_days", () => 0)); }
         set { loginBonus["continous_login_days"] = value; }
     }
 

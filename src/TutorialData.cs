@@ -17,7 +17,7 @@ public class TutorialData : MonoBehaviour, ITutorialData
 
     public int progress
     {
-        get { return Convert.ToInt32(tutorial.SetDefault("progress", () => (object)0)); }
+        get { return Convert.ToInt32(tutorial.SetDefault("progress", () => 0)); }
         set { tutorial["progress"] = value; }
     }
 
